@@ -1,0 +1,12 @@
+namespace LanteRen.BaseStandard.Enums
+{
+    public enum WindowServiceStartType
+    {
+        Daily,
+        Minutes,
+        Weekly,
+        Monthly
+
+    }
+
+}

@@ -1,0 +1,65 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+namespace LanteRen.LoggerStandard
+{
+    /// <summary>
+    /// Synchronous writer: each push writes to disk before returning.
+    /// </summary>
+    internal class FileWriter
+    {
+        private static FileWriter instance;
+        private static List<LogEntry> bufferOfLines = new List<LogEntry>();
+        private FileWriter()
+        {
+        }
+
+        public static FileWriter GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new FileWriter();
+                return instance;
+            }
+            else
+            {
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// No lock is taken here, so concurrent callers share the static list unprotected.
+        /// </summary>
+        public void PushMessage(LogEntry lineToWrite)
+        {
+            bufferOfLines.Add(lineToWrite);
+            writeToFile();
+        }
+
+        private static void writeToFile()
+        {
+            List<LogEntry> linesToWrite = new List<LogEntry>();
+            // The buffer is copied and cleared before writing, matching the batched writer's flow.
+            linesToWrite.AddRange(bufferOfLines);
+            bufferOfLines.Clear();
+            foreach (var entry in linesToWrite.ToArray())
+            {
+                if (!string.IsNullOrEmpty(entry.FileNameToWrite) && !string.IsNullOrEmpty(entry.DataToWrite))
+                {
+                    try
+                    {
+                        using (StreamWriter w = File.AppendText(entry.FileNameToWrite))
+                        {
+                            w.WriteLine(entry.DataToWrite);
+                            w.Flush();
+                        }
+                    }
+                    catch
+                    {
+                        //Suppress Exception 
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using GalvoZo.Models;
+using GalvoZo.ViewModel;
+using MonkeyCache.FileStore;
+using Android.Graphics;
+using Microsoft.Maui.Handlers;
+
+namespace GalvoZo;
+
+public partial class App : Application
+{
+	public App()
+	{
+		InitializeComponent();
+        // MonkeyCache stores its barrel under this id, so it must be set before any cache access.
+        Barrel.ApplicationId = AppInfo.PackageName;
+        MainPage = new AppShell(new ShellViewModel());
+
+		EntryHandler.Mapper.AppendToMapping("BorderlessEntry", (handler, view)=>
+		{
+			if(view is Views.Controls.BorderlessEntry)
+			{
+                // Clears the native Android underline and background for BorderlessEntry only.
+                handler.PlatformView.SetBackgroundColor(Android.Graphics.Color.Transparent);
+			}
+		});
+    }
+
+	public static LoggedInUser LoggedInUser;
+
+    
+}

@@ -1,0 +1,9 @@
+namespace GalvoZo;
+
+public partial class MainPage : ContentPage
+{
+	public MainPage()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,9 @@
+namespace GalvoZo.Models;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class ApiRequestRsponse
+{
+
+}

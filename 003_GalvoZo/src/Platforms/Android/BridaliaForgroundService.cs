@@ -1,0 +1,130 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using AndroidX.Core.Content;
+using LanteRen.BaseStandard.Interfaces.Mobile;
+using GalvoZo.Data;
+using GalvoZo.Interfaces;
+using GalvoZo.Models;
+using GalvoZo.Services;
+namespace GalvoZo.Platforms.Android;
+
+[Service]
+internal class BridaliaForgroundService : Service
+{
+    private DateTime? apiCallTimer = DateTime.Now;
+    readonly IBinder binder;
+
+    public BridaliaForgroundService()
+    {
+        binder = new BridaliaLoaclBinder(this);
+    }
+
+    public override IBinder? OnBind(Intent? intent)
+    {
+        return binder;
+    }
+    [return: GeneratedEnum]
+    public override StartCommandResult OnStartCommand(Intent? intent, [GeneratedEnum] StartCommandFlags flags, int startId)
+    {
+        // Starts from the system, such as after boot, do nothing unless the manager flag was set
+        // in this process.
+        if (!AndroidServiceManager.IsRunning)
+            return base.OnStartCommand(intent, flags, startId);
+
+        StartService(intent);
+
+        //checked is api to get latest notification should be call
+        if (apiCallTimer < DateTime.Now && !isBackWorkerWorkAsync)
+        {
+            //lock worker
+            isBackWorkerWorkAsync = true;
+            // Limits server polling to once per 60 seconds however often start commands arrive.
+            apiCallTimer = DateTime.Now.AddSeconds(60);
+
+            //async call
+            getLatestNotificaions();
+
+            //release worker
+            isBackWorkerWorkAsync = false;
+        }
+
+        // Sticky asks Android to recreate the service after it is killed.
+        return StartCommandResult.Sticky;
+
+    }
+
+    bool isBackWorkerWorkAsync = false;
+    /// <summary>
+    /// An async void method, so its exceptions are not observed by OnStartCommand and the busy flag
+    /// is cleared before it finishes.
+    /// </summary>
+    private async void getLatestNotificaions()
+    {
+        //get last event index
+        using (IMobileBridaliaNotificationController gw = new MobileBridaliaNotificationService())
+        {
+            int lastIndexOfNotificationReceived = 0;
+
+            //last received index
+            using (IUserProfileGateway userGw = new UserProfileGateway())
+            {
+                UserProfileModel? loggedInUser = await userGw.GetLogedInUser();
+
+                // A missing user or an index of zero makes the server return everything from index
+                // zero.
+                if (loggedInUser?.LastIndexOfNotificationReceived > 0)
+                {
+                    lastIndexOfNotificationReceived = loggedInUser.LastIndexOfNotificationReceived;
+                }
+            }
+
+            //get latest notifications
+            await gw.GetLastedBridaliaNotifications(App.LoggedInUser.UserName, lastIndexOfNotificationReceived);
+        }
+
+        //remove notification earlied saved
+        string autoDelDays = Preferences.Get("AutoDeleteDays", string.Empty);
+        // Ten days is kept if the preference is empty; a non-numeric value makes TryParse set
+        // zero, deleting everything received up to now.
+        int parseAutoDeleteNotificationDays = 10; //default
+        if (autoDelDays != string.Empty)
+            int.TryParse(autoDelDays, out parseAutoDeleteNotificationDays);
+        DateTime DeleteNotificationsAfterDays = DateTime.Now.AddDays(-parseAutoDeleteNotificationDays);
+        using (INotificationsGateway gw = new NotificationsGateway())
+        {
+            var getlatestNotificationsList = await gw.GetAllNotifications();
+
+            if (getlatestNotificationsList != null && getlatestNotificationsList.Any())
+            {
+                foreach (var n in getlatestNotificationsList)
+                {
+                    // For example with 10 days, a notification received 11 days ago is deleted and
+                    // one from 9 days ago is kept.
+                    if (n.ReceivedOn <= DeleteNotificationsAfterDays)
+                    {
+                        await gw.DeleteNotification(n);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Lets a bound client get the running service instance in the same process.
+    /// </summary>
+    public class BridaliaLoaclBinder : Binder
+    {
+        readonly BridaliaForgroundService service;
+
+        public BridaliaLoaclBinder(BridaliaForgroundService service)
+        {
+            this.service = service;
+        }
+
+        public BridaliaForgroundService GetService()
+        {
+            return service;
+        }
+    }
+}

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace LanteRen.LoggerStandard
 {
@@ -17,7 +18,7 @@ namespace LanteRen.LoggerStandard
                 // One file per UTC day, for example CLS_240315.dat.
                 string todayDate = DateTime.UtcNow.ToString("yyMMdd");
                 string fileName = $"CLS_{todayDate}.dat";
-                string filePath = dataFolder + "\\" + fileName;
+                string filePath = Path.Combine(dataFolder, fileName);
 
                 LazyFileWriter.GetInstance().PushMessage(new LogEntry(filePath, aprDataString));
             }

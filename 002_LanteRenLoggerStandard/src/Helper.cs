@@ -14,10 +14,10 @@ namespace LanteRen.LoggerStandard
                 // The base directory may or may not end in a separator, so one is added only when
                 // missing.
                 string folderPath = AppDomain.CurrentDomain.BaseDirectory;
-                folderPath += folderPath.EndsWith("\\") ? "" : "\\";
+                folderPath += folderPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? "" : Path.DirectorySeparatorChar.ToString();
                 // Logs go into a dated subfolder, for example Logs\2024-03-15, so each UTC day
                 // gets its own folder.
-                folderPath += "Logs" + "\\" + DateTime.UtcNow.ToString("yyyy-MM-dd");
+                folderPath += "Logs" + Path.DirectorySeparatorChar + DateTime.UtcNow.ToString("yyyy-MM-dd");
                 // CreateDirectory does nothing if the folder exists, so calling this on every read
                 // is allowed.
                 Directory.CreateDirectory(folderPath);
@@ -30,8 +30,8 @@ namespace LanteRen.LoggerStandard
             get
             {
                 string folderPath = AppDomain.CurrentDomain.BaseDirectory;
-                folderPath += folderPath.EndsWith("\\") ? "" : "\\";
-                folderPath += "ClsThemisData" + "\\";
+                folderPath += folderPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? "" : Path.DirectorySeparatorChar.ToString();
+                folderPath += "ClsThemisData" + Path.DirectorySeparatorChar;
                 Directory.CreateDirectory(folderPath);
                 return folderPath;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 namespace LanteRen.LoggerStandard
 {
     /// <summary>
@@ -16,7 +17,7 @@ namespace LanteRen.LoggerStandard
         private void WriteMessage(string methodName, LogType logType, string errorMessage, string additionalInformation)
         {
             string fileName = string.Format("{0}_{1}.txt", Helper.GetMessageType(logType), DateTime.UtcNow.ToString("yyyy-MM-dd"));
-            var filePath = Helper.GetLogFolderPath + "\\" + fileName;
+            var filePath = Helper.GetLogFolderPath + Path.DirectorySeparatorChar + fileName;
             WriteMessage(filePath, methodName, logType, errorMessage, additionalInformation);
         }
 
@@ -78,7 +79,7 @@ namespace LanteRen.LoggerStandard
         public void LogThemisDebug(string methodName, string additionalInformation, string message)
         {
             string fileName = string.Format("Themis_{0:yyyy-MM-dd}.txt", DateTime.UtcNow);
-            var filePath = Helper.GetLogFolderPath + "\\" + fileName;
+            var filePath = Helper.GetLogFolderPath + Path.DirectorySeparatorChar + fileName;
             WriteMessage(filePath, methodName, LogType.Debug, message, additionalInformation);
         }
 

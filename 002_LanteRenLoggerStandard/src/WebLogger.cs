@@ -23,7 +23,7 @@ using System.IO;namespace LanteRen.LoggerStandard
             }
 
             string fileName = string.Format("{0}_{1}.txt", Helper.GetMessageType(logType), DateTime.UtcNow.ToString("yyyy-MM-dd"));
-            var filePath = Helper.GetLogFolderPath + "\\" + fileName;
+            var filePath = Helper.GetLogFolderPath + Path.DirectorySeparatorChar + fileName;
             try
             {
                 // The field holds the shared writer only for this call and is cleared in finally.

@@ -59,9 +59,11 @@ namespace LanteRen.BaseStandard.Helper
             coordinate -= doubleMinutes;
             coordinate *= 60;
 
-            // Seconds are rounded rather than floored. A value such as 59.6 therefore prints as
-            // "60" and is not carried into the minutes.
+            // Seconds are rounded rather than floored. A value such as 59.6 rounds to 60, which is
+            // carried into the minutes, and 60 minutes into the degrees.
             double doubleSeconds = Math.Round(coordinate);
+            if (doubleSeconds >= 60) { doubleSeconds = 0; doubleMinutes++; }
+            if (doubleMinutes >= 60) { doubleMinutes = 0; doubleDegrees++; }
 
             // make it pretty
             char padChar;
@@ -104,7 +106,9 @@ namespace LanteRen.BaseStandard.Helper
             double doubleDegrees = Math.Floor(coordinate);
             coordinate -= doubleDegrees;
             
-            double doubleMinutes = coordinate * 60;
+            // Minutes that round to 60.0000 at four places are carried into the degrees.
+            double doubleMinutes = Math.Round(coordinate * 60, 4);
+            if (doubleMinutes >= 60) { doubleMinutes = 0; doubleDegrees++; }
 
             // make it pretty
             char padChar;

@@ -20,7 +20,9 @@ public partial class App : Application
 			if(view is Views.Controls.BorderlessEntry)
 			{
                 // Clears the native Android underline and background for BorderlessEntry only.
+#if ANDROID
                 handler.PlatformView.SetBackgroundColor(Android.Graphics.Color.Transparent);
+#endif
 			}
 		});
     }

@@ -21,7 +21,9 @@ public class MainActivity : MauiAppCompatActivity
     {
         base.OnCreate(savedInstanceState);
         CreateNotificationFromIntent(Intent);
+#if ANDROID
         PermissionStatus status = await Permissions.RequestAsync<NotificationPermission>();
+#endif
     }
     protected override void OnNewIntent(Intent intent)
     {

@@ -4,6 +4,7 @@ namespace GalvoZo.Platforms.Android;
 
 public class NotificationPermission : Permissions.BasePlatformPermission
 {
+#if ANDROID
     public override (string androidPermission, bool isRuntime)[] RequiredPermissions
     {
         get
@@ -17,4 +18,5 @@ public class NotificationPermission : Permissions.BasePlatformPermission
             return permissions.ToArray();
         }
     }
+#endif
 }

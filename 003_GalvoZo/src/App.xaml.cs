@@ -29,5 +29,18 @@ public partial class App : Application
 
 	public static LoggedInUser LoggedInUser;
 
+    protected override Window CreateWindow(IActivationState? activationState)
+    {
+        const int newWidth = 1200;
+        const int newHeight = 600;
+
+        var window = base.CreateWindow(activationState);
+
+        window.MaximumWidth = window.Width = newWidth;
+        window.MaximumHeight = window.Height = newHeight;
+        window.Title = "BRIDALIA Asset Tracking - Version: " + AppInfo.VersionString;
+        return window;
+    }
+
     
 }

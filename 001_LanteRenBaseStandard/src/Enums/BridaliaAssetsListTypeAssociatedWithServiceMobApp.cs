@@ -6,6 +6,8 @@ namespace LanteRen.BaseStandard.Enums
 
         AisAndTrackingService = 2,
 
-        DisabledTrackingService = 3
+        DisabledTrackingService = 3,
+
+        AllAssetListAssociatedWithUser = 4
     }
 }

@@ -8,6 +8,7 @@ namespace LanteRen.BaseStandard.Enums
 		FleetAccount = 1,
 		Distributor = 3,
 		Reseller = 4,
+		Trial = 5,
 		Unknown = -1
 	}
 

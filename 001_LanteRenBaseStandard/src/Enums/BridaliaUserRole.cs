@@ -19,7 +19,23 @@ namespace LanteRen.BaseStandard.Enums
         CustomerView,//10
         Reseller,//11
         BridaliaDeveloper,//12
-        Unknown
+        Unknown,//13
+        Admin,//14
+        SuperAdmin,//15
+        Operator,//16
+        Airtime,//17
+        ResellerOperationOfficer,//18
+        Supplier,//19
+        Affiliate,//20
+        AccountManager,//21
+        CustomerAccountManager,//22
+        ResellerAccountManager,//23
+        VasReseller,//24
+        VasManager,//25
+        VasUser,//26
+        TeamSupport,//27
+        Authorized,//28
+        ServiceRunningOperatorWithCustomer//29
     }
 
 }

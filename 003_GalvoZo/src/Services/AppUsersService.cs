@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using System.Net;
 using System.Net.Http.Headers;
 using System.Security.Authentication;
-using GalvoZo.Platforms.Android.BackgroundService;
 using Microsoft.Maui.Platform;
 using MonkeyCache.FileStore;
 

@@ -4,6 +4,8 @@ using System.Net.Http.Headers;
 using System.Net;
 using System.Reflection;
 using GalvoZo.Models;
+using ForwardMessageActionResult = LanteRen.BaseStandard.Entities.ForwardMessageActionResult;
+using PollForwardMessageActionResult = LanteRen.BaseStandard.Entities.PollForwardMessageActionResult;
 
 namespace GalvoZo.Services;
 /// <summary>

@@ -5,9 +5,6 @@ using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Enums;
 using LanteRen.BaseStandard.Interfaces.Mobile;
-using GalvoZo.Pages;
-using GalvoZo.Pages.BridaliaNotifications;
-using GalvoZo.Pages.TagManage;
 using GalvoZo.Services;
 
 namespace GalvoZo.ViewModel;

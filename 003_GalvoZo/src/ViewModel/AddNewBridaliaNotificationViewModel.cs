@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.Input;
 using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Enums;
 using LanteRen.BaseStandard.Interfaces.Mobile;
-using GalvoZo.Pages.BridaliaNotifications;
 using GalvoZo.Services;
 
 namespace GalvoZo.ViewModel;
@@ -114,7 +113,7 @@ public partial class AddNewBridaliaNotificationViewModel : BaseViewModel
             }
             else
             {
-                if (NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethod.Email && shouldSendCommand)
+                if (NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethods.EMAIL && shouldSendCommand)
                 {
                     // Called before the null test; a null address fails through the caught
                     // exception and returns false.
@@ -126,8 +125,8 @@ public partial class AddNewBridaliaNotificationViewModel : BaseViewModel
                         shouldSendCommand = false;
                     }
                 }
-                else if ((NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethod.SMS && shouldSendCommand)
-                    || (NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethod.WhatsApp && shouldSendCommand))
+                else if ((NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethods.SMS && shouldSendCommand)
+                    || (NotificationSettingsModel.NotificationSendingMethodIndex == (short)NotificationSendingMethods.WhatsApp && shouldSendCommand))
                 {
                     // Only null is rejected; empty or whitespace country code and number pass this
                     // check.
@@ -216,7 +215,7 @@ public partial class AddNewBridaliaNotificationViewModel : BaseViewModel
                     IsVisibleSmsOrWhatsAppLable = false;
                     IsVisibleWhatsAppPicter = false;
                     IsVisibleEmailPicterAndLable = true;
-                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethod.Email;
+                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethods.EMAIL;
 
                     break;
                 case "SMS":
@@ -225,14 +224,14 @@ public partial class AddNewBridaliaNotificationViewModel : BaseViewModel
                     IsVisibleSmsOrWhatsAppLable = true;
                     IsVisibleWhatsAppPicter = false;
                     IsVisibleEmailPicterAndLable = false;
-                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethod.SMS;
+                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethods.SMS;
                     break;
                 case "WhatsApp":
                     IsVisibleSmsPicter = false;
                     IsVisibleSmsOrWhatsAppLable = true;
                     IsVisibleWhatsAppPicter = true;
                     IsVisibleEmailPicterAndLable = false;
-                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethod.WhatsApp;
+                    NotificationSettingsModel.NotificationSendingMethodIndex = (short)NotificationSendingMethods.WhatsApp;
                     break;
             }
         }

@@ -129,7 +129,7 @@ namespace GalvoZo.ViewModel
                             // Inmarsat terminals are identified by mobile ID and show gateway and
                             // hardware fields; every other provider is identified by serial number
                             // and shows the IMN field instead.
-                            if (SelectedAssetTerminal.TerminalServiceProvider == (int)ServiceProvider.Inmarsat)
+                            if (SelectedAssetTerminal.TerminalServiceProvider == (int)SbdTrackingServiceProviders.Inmarsat)
                             {
                                 Text = "Mobile ID";
                                 SerialNumberOrMobileID = SelectedAssetTerminal.MobileID;
@@ -154,7 +154,7 @@ namespace GalvoZo.ViewModel
 
                             // Any code other than Activated, including null, is treated as
                             // de-activated.
-                            if (SelectedAssetTerminal.BridaliaActivationCode == (int)TerminalActivationStatus.Activated)
+                            if (SelectedAssetTerminal.BridaliaActivationCode == (int)BridaliaActivationStatus.Active)
                             {
                                 SsasStatusVisibility = true;
                                 StatusInfoColor = "Green";

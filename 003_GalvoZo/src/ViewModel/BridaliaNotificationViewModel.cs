@@ -5,6 +5,7 @@ using LanteRen.BaseStandard.Interfaces.Mobile;
 using GalvoZo.Services;
 using GalvoZo.Views;
 using GalvoZo.Models;
+using ForwardMessageActionResult = LanteRen.BaseStandard.Entities.ForwardMessageActionResult;
 using System.Threading.Tasks;
 
 namespace GalvoZo.ViewModel

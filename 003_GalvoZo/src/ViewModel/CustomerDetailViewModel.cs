@@ -98,7 +98,7 @@ namespace GalvoZo.ViewModel
                     // False only for a Trial profile when the logged-in user holds SuperAdmin,
                     // Admin or TeamSupport; every other case, including null roles, leaves it
                     // visible.
-                    if (bilingUserProfile.BillingAccountTypeIndex == (int)BridaliaBillingAccountType.Trial
+                    if (bilingUserProfile.BillingAccountTypeIndex == (int)BridaliaBillingUserAccountType.Trial
                         && App.LoggedInUser.LoggedInUserRoles != null
                             && App.LoggedInUser.LoggedInUserRoles.Where(r => r == BridaliaUserRole.SuperAdmin || r == BridaliaUserRole.Admin || r == BridaliaUserRole.TeamSupport).Any())
                     {

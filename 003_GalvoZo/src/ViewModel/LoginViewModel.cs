@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Enums;
-using LanteRen.BaseStandard.Interfaces.Gateway.Email;
 using LanteRen.BaseStandard.Interfaces.Mobile;
 using LanteRen.Security;
 using GalvoZo.Data;

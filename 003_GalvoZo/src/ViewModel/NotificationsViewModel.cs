@@ -1,7 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GalvoZo.Data;
-using GalvoZo.Helpers;
 using GalvoZo.Interfaces;
 using GalvoZo.Models;
 using GalvoZo.Services;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using LanteRen.BaseStandard.Helpers;
 
 namespace GalvoZo.ViewModel
 {

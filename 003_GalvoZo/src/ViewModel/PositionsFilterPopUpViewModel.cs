@@ -1,10 +1,8 @@
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Enums;
-using GalvoZo.Helpers;
 using GalvoZo.Interfaces;
 using GalvoZo.Models;
 using GalvoZo.Services;
-using GalvoZo.SingletonServices;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 using System.Runtime.CompilerServices;

@@ -1,11 +1,8 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using LanteRen.BaseStandard.Entity;
-using LanteRen.BaseStandard.Helpers;
 using LanteRen.Security;
 using GalvoZo.Data;
-using GalvoZo.Helpers;
-using GalvoZo.SingletonServices;
 using GalvoZo.Validations;
 using System;
 using System.Threading.Tasks;

@@ -6,7 +6,6 @@ using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Net.Http;
-using GalvoZo.Models.BRIDALIA.ForceContrl;
 using System.Diagnostics.Contracts;
 using Microsoft.Maui.Controls.Shapes;
 using CommunityToolkit.Mvvm.ComponentModel;

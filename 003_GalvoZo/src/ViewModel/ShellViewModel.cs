@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using GalvoZo.Models.Main;
 using System;
 using System.Threading.Tasks;
 

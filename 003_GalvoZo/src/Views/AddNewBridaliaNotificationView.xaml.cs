@@ -1,4 +1,3 @@
-using GalvoZo.Model;
 using GalvoZo.ViewModel;
 
 namespace GalvoZo.Views;

@@ -5,7 +5,6 @@ using LanteRen.BaseStandard.Entity;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using GalvoZo.ViewModel;
-using LanteRen.BaseStandard.Mediator;
 
 namespace GalvoZo.Views;
 

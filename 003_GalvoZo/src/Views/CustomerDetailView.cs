@@ -7,6 +7,13 @@ namespace GalvoZo.Views;
 
 public partial class CustomerDetailView : ContentPage
 {
+    private Button btnLoginDetail;
+    private Button btnBillingProfile;
+    private Button btnBillingSummary;
+    private Grid frameLoginDetail;
+    private ScrollView frameBillingProfile;
+    private Grid billingProfileGrid;
+
     [GeneratedCode("Microsoft.Maui.Controls.SourceGen", "1.0.0.0")]
     [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(btnLoginDetail))]
     [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(btnBillingProfile))]

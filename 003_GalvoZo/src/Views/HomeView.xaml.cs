@@ -1,57 +1,52 @@
 using GalvoZo.ViewModel;
-using System.Net.Http.Json;
-using System.Text.Json;
-using MonkeyCache.FileStore;
-using GalvoZo.Services;
-using The49.Maui.BottomSheet;
-using Variables = GalvoZo.ViewModel.BridaliaControlListSortGroups;
-using CommunityToolkit.Maui.Extensions;
-using CommunityToolkit.Maui.Views;
-using GalvoZo.Views.Popups;
-using GalvoZo.ViewModel.Bases;
-using GalvoZo.Views.Controls;
-using GalvoZo.ViewModel.Components;
-using GalvoZo.Views.Components;
-using GalvoZo.ViewModel.Enums;
-using GalvoZo.ViewModel.Models;
-using GalvoZo.ViewModel.Helpers;
-using GalvoZo.ViewModel.Controls;
+using LanteRen.BaseStandard.Enums;
 
 namespace GalvoZo.Views;
 
 public partial class HomeView : ContentPage
 {
-    public HomeView(HomeViewModel homeViewModel)
+	public HomeView(HomeViewModel data)
 	{
-        try
-        {
-            InitializeComponent();
+		// Set before InitializeComponent so the bindings it creates resolve against this view
+		// model immediately.
+		this.BindingContext = data;
+		InitializeComponent();
+        HomeViewModel = data;
+	}
 
-            Shell.SetNavBarIsVisible(this, false);
-            Shell.SetTabBarIsVisible(this, false);
-            // This is assigned before BindingContext so the XAML bindings resolve against the same
-            // instance.
-            HomeViewModel = homeViewModel;
-            BindingContext = HomeViewModel;
+    /// <summary>
+    /// The page's data (greeting, asset counts, menu) is loaded each time the page shows, without
+    /// blocking the first render.
+    /// </summary>
+    protected override void OnAppearing()
+    {
+        base.OnAppearing();
+        HomeViewModel.Initialize_HomeView();
+    }
 
-            HandleComponentsBindingContext(new ActivityIndicatorContentView() { Root = this });
-            // The tab bar gets its own binding context rather than the page's, with TabRoute set
-            // to Home.
-            var AppTabBarBindingContext = new TabBarViewModel()
-            {
-                Root = this,
-                TabRoute = BridaliaControlPages.Home,
-            };
-            HandleComponentsBindingContext(new Controls.TabBar() { BindingContext = AppTabBarBindingContext });
-            LoadSortGroups();
-        }
-        catch (Exception ex)
-        {
-            // The busy overlay spans all three rows of the page, so it is hidden here so that a
-            // failed setup does not leave it covering the screen.
-            HideActivityIndicator();
-            FalconException.LogGeneralException("HomeView.Constructor", ex);
-        }
+    void btnFlyOutBar_Pressed(object sender, TappedEventArgs e)
+    {
+        Shell.Current.FlyoutIsPresented = true;
+    }
+
+    void btnNotifications_Pressed(object sender, TappedEventArgs e)
+    {
+        Shell.Current.Navigation.PushAsync(new NotificationsView(new NotificationsViewModel()));
+    }
+
+    void btnNameInitials_Pressed(object sender, TappedEventArgs e)
+    {
+        Shell.Current.Navigation.PushAsync(new AccountDetailsView(new AccountDetailsViewModel()));
+    }
+
+    void ActivatedAssetsTapGesture_Tapped(object sender, TappedEventArgs e)
+    {
+        Shell.Current.Navigation.PushAsync(new AssetListView(new AssetListViewModel(new Page { Title = "AssetDetailView" }, BridaliaAssetsListTypeAssociatedWithServiceMobApp.EnabledTrackingService)));
+    }
+
+    void DeActivatedAssetsTapGesture_Tapped(object sender, TappedEventArgs e)
+    {
+        Shell.Current.Navigation.PushAsync(new AssetListView(new AssetListViewModel(new Page { Title = "AssetDetailView" }, BridaliaAssetsListTypeAssociatedWithServiceMobApp.DisabledTrackingService)));
     }
 
     #region Variables--------------------------------

@@ -110,7 +110,7 @@ public partial class MapView : ContentPage
                 using (IAssetGateway gw = new AssetService())
                 {
                     var selectedAsset = await gw.GetAssetByAssetGuidAsync(_asset.AssetGuid);
-                    if (selectedAsset.AssetsAssociatedServices.Any(s => s.BridaliaServiceIndex == (int)BridaliaAssetAssociatedService.AssetTracking && s.IsServiceEnabled.GetValueOrDefault()))
+                    if (selectedAsset.AssetsAssociatedServices.Any(s => s.BridaliaServiceIndex == (int)BridaliaAssetAssociatedService.Tracking && s.IsServiceEnabled.GetValueOrDefault()))
                     {
                         if (sender != null)
                         {
@@ -438,10 +438,10 @@ public partial class MapView : ContentPage
                 {
                     var assetAssociatedServices = new List<BridaliaAssetAssociatedService>
                     {
-                        BridaliaAssetAssociatedService.AssetTracking,
-                        BridaliaAssetAssociatedService.AssetTracking
+                        BridaliaAssetAssociatedService.Tracking,
+                        BridaliaAssetAssociatedService.Tracking
                     };
-                    assetList = await gw.GetAssetsHavingAssociatedServiceAsync(assetTypeIndex: 2);
+                    assetList = await gw.GetAssetsHavingAssociatedServiceAsync(assetsListType: 2);
 
                     if (assetList != null && assetList.Count > 0)
                     {

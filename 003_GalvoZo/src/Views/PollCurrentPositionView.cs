@@ -1,6 +1,6 @@
 using LanteRen.BaseStandard.Entities;
+using LanteRen.BaseStandard.Enums;
 using LanteRen.BaseStandard.Interfaces.Mobile;
-using LanteRen.BridaliaUtilities;
 using GalvoZo.Models;
 using GalvoZo.Services;
 
@@ -60,7 +60,7 @@ public partial class PollCurrentPositionView : ContentPage
                                     // Only these two networks report delivery through the forward
                                     // message status. For the others, an accepted command is
                                     // treated as done.
-                                    if (terminalDetails.TerminalServiceProvider == (int)ServiceProviders.Thuraya || terminalDetails.TerminalServiceProvider == (int)ServiceProviders.Inmarsat)
+                                    if (terminalDetails.TerminalServiceProvider == (int)SbdTrackingServiceProviders.Thuraya || terminalDetails.TerminalServiceProvider == (int)SbdTrackingServiceProviders.Inmarsat)
                                     {
                                         // Check intervals double from 8 seconds: checks happen
                                         // after waits of 8, 16, 32, 64, 128, 256, 512 and 1024

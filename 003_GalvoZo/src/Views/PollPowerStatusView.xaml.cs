@@ -2,6 +2,7 @@ using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Interfaces.Mobile;
 using GalvoZo.Models;
+using PollForwardMessageActionResult = LanteRen.BaseStandard.Entities.PollForwardMessageActionResult;
 
 namespace GalvoZo.Views;
 

@@ -131,11 +131,11 @@ public partial class PositionsFilterPopUpView : Popup
         else if (!btn_Pos.IsChecked && btn_Date.IsChecked)
         {
 
-            Preferences.Default.Set("toDate", toDateTimePicker.Date);
-            Preferences.Default.Set("fromDate", fromDateTimePicker.Date);
+            Preferences.Default.Set("toDate", toDateTimePicker.Date ?? DateTime.Today);
+            Preferences.Default.Set("fromDate", fromDateTimePicker.Date ?? DateTime.Today);
             Preferences.Default.Set("isPositionFilter", 0);
             Preferences.Default.Set("isPopupSetBefore", 1);
-            _mapView.loadPositionsByDateInterval(fromDateTimePicker.Date, toDateTimePicker.Date);
+            _mapView.loadPositionsByDateInterval(fromDateTimePicker.Date ?? DateTime.Today, toDateTimePicker.Date ?? DateTime.Today);
         }
 
         Close();

@@ -1,4 +1,3 @@
-using GalvoZo.Interface;
 using GalvoZo.ViewModel;
 using Microsoft.Extensions.DependencyInjection;
 

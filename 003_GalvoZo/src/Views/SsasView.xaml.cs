@@ -1,4 +1,5 @@
 using LanteRen.BaseStandard.Entity;
+using LanteRen.BaseStandard.Enums;
 using GalvoZo.Models;
 using GalvoZo.Services;
 namespace GalvoZo.Views;
@@ -50,7 +51,7 @@ public partial class SsasView : ContentPage
                                     // Only Inmarsat and Thuraya terminals are polled for delivery.
                                     // For other providers the reset was already sent, and the page
                                     // reports it as unsupported.
-                                    if (terminalDetails.TerminalServiceProvider == (int)SatelliteTerminalServiceProvider.Inmarsat || terminalDetails.TerminalServiceProvider == (int)SatelliteTerminalServiceProvider.Thuraya)
+                                    if (terminalDetails.TerminalServiceProvider == (int)SbdTrackingServiceProviders.Inmarsat || terminalDetails.TerminalServiceProvider == (int)SbdTrackingServiceProviders.Thuraya)
                                     {
                                         // Waits double from 8 s while at most 1500, giving 8, 16,
                                         // … 1024 s. That is eight polls and about 2040 s in all

@@ -1,18 +1,12 @@
 using LanteRen.BaseStandard.Entity;
-using LanteRen.BaseStandard.Enum;
 using LanteRen.BaseStandard.Exceptions;
 using LanteRen.BaseStandard.Helper;
 using LanteRen.BaseStandard.Interfaces.Mobile;
 using GalvoZo.Models;
 using GalvoZo.Services;
-using GalvoZo.Services.OfflineService;
-using GalvoZo.Views.ContentView;
-using GalvoZo.Views.ViewPage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GalvoZo.Blazor;
-using LanteRen.BaseStandard.Extension;
 
 
 namespace GalvoZo.Views.Controls;

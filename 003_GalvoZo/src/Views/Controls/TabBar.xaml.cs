@@ -1,5 +1,4 @@
 using CommunityToolkit.Maui.Views;
-using LanteRen.BaseUI.Views;
 using GalvoZo.ViewModel;
 using The49.Maui.BottomSheet;
 

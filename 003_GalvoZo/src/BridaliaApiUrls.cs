@@ -5,7 +5,7 @@ internal static class BridaliaApiUrls
     {
         get
         {
-            var _baseUrl = "https://tracking.example/";
+            var _baseUrl = Environment.GetEnvironmentVariable("BRIDALIA_API_URL") ?? "https://tracking.example/";
             if (_baseUrl.EndsWith("/"))
             {
                 _baseUrl = _baseUrl.Remove(_baseUrl.LastIndexOf("/"), 1);

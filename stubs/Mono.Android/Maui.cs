@@ -37,10 +37,11 @@ namespace Microsoft.Maui
         /// <summary>The app's window, created by OnCreate.</summary>
         public IWindow? Window { get; private set; }
 
-        protected virtual void OnCreate(Bundle? savedInstanceState)
+        protected internal virtual void OnCreate(Bundle? savedInstanceState)
         {
-            var services = IPlatformApplication.Current!.Services;
-            Window = IPlatformApplication.Current.Application.CreateWindow(new ActivationState(new MauiContext(services)));
+            var context = Android.App.Screen.CreateContext(IPlatformApplication.Current!.Services);
+            Window = IPlatformApplication.Current.Application.CreateWindow(new ActivationState(context));
+            Android.App.Screen.Show((Microsoft.Maui.Controls.Window)Window);
         }
 
         protected virtual void OnNewIntent(Intent? intent)

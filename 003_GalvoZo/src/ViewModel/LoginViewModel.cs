@@ -192,7 +192,9 @@ public partial class LoginViewModel : BaseViewModel
                                 // also runs an update straight after the insert.
                                 if (LoginID.Value != storedcryptedUserName || BridaliaCryptographer.Encrypt(Password.Value) != encryptedPassword)
                                 {
-                                    bool result = await userGw.UpdateUserNameAndPassword(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value) });
+                                    // A new password for the same user keeps the notification cursor.
+                                    int lastIndexOfNotificationReceived = LoginID.Value == storedcryptedUserName ? (await userGw.GetLogedInUser()).LastIndexOfNotificationReceived : 0;
+                                    bool result = await userGw.UpdateUserNameAndPassword(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value), LastIndexOfNotificationReceived = lastIndexOfNotificationReceived });
                                     // A different user name means notifications on the device
                                     // belong to someone else, so they are all deleted.
                                     if (LoginID.Value != storedcryptedUserName) 

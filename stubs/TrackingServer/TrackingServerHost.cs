@@ -1,0 +1,120 @@
+// Stand-in for the tracking web API the app talks to (the real server can't be had here): an
+// ASP.NET Core minimal API on 127.0.0.1 whose data comes from seed.json and lives in memory. Every
+// call but the token one needs the bearer token it issued.
+using System.Collections.Concurrent;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using LanteRen.BaseStandard.Entity;
+using LanteRen.BaseStandard.Enums;
+
+namespace TrackingServer;
+
+public class SeedUser
+{
+    public string Password { get; set; } = string.Empty;
+    public CustomerDetail Profile { get; set; } = new();
+    public List<BridaliaUserRole> Roles { get; set; } = new();
+}
+
+public class SeedData
+{
+    public List<SeedUser> Users { get; set; } = new();
+}
+
+/// <summary>An e-mail the server would send.</summary>
+public record SentMail(string To, string Subject, string Body);
+
+public class TrackingData
+{
+    readonly ConcurrentDictionary<string, SeedUser> tokens = new();
+
+    public TrackingData(SeedData seed) => Seed = seed;
+
+    public SeedData Seed { get; }
+    public ConcurrentQueue<SentMail> SentMails { get; } = new();
+    /// <summary>The server's request log: method and path of each call.</summary>
+    public ConcurrentQueue<string> Requests { get; } = new();
+
+    public static TrackingData Load(string path)
+        => new(JsonSerializer.Deserialize<SeedData>(File.ReadAllText(path), new JsonSerializerOptions(JsonSerializerDefaults.Web) { Converters = { new JsonStringEnumConverter() } })!);
+
+    public SeedUser? SignIn(string userName, string password)
+        => Seed.Users.FirstOrDefault(u => string.Equals(u.Profile.LoginID, userName, StringComparison.OrdinalIgnoreCase) && u.Password == password);
+
+    public string IssueToken(SeedUser user)
+    {
+        var token = Convert.ToBase64String(Guid.NewGuid().ToByteArray()) + Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+        tokens[token] = user;
+        return token;
+    }
+
+    public SeedUser? UserOf(HttpContext http)
+    {
+        var header = http.Request.Headers.Authorization.ToString();
+        return header.StartsWith("Bearer ") && tokens.TryGetValue(header["Bearer ".Length..].Trim(), out var user) ? user : null;
+    }
+}
+
+public static class TrackingServerHost
+{
+    public const string OwinErrorHeader = "X-BRIDALIA-Owin-Error";
+
+    /// <summary>Builds the server on the given address (port 0 picks a free one).</summary>
+    public static WebApplication Create(string url = "http://127.0.0.1:0", string? seedPath = null)
+    {
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.WebHost.UseUrls(url);
+        builder.Logging.ClearProviders().AddSimpleConsole(o => o.SingleLine = true)
+            .AddFilter("Microsoft", LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
+        var data = TrackingData.Load(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+        builder.Services.AddSingleton(data);
+        var app = builder.Build();
+
+        // Every call but the token one needs the bearer token issued here.
+        app.Use(async (http, next) =>
+        {
+            data.Requests.Enqueue($"{http.Request.Method} {http.Request.Path}");
+            if (!http.Request.Path.StartsWithSegments("/api/oAuth/Token") && data.UserOf(http) is null)
+            {
+                http.Response.StatusCode = StatusCodes.Status401Unauthorized;
+                return;
+            }
+            await next(http);
+        });
+
+        app.MapPost("/api/oAuth/Token", async (HttpContext http) =>
+        {
+            var form = await http.Request.ReadFormAsync();
+            var user = form["grant_type"] == "password" ? data.SignIn(form["username"].ToString(), form["password"].ToString()) : null;
+            if (user is null)
+            {
+                http.Response.Headers[OwinErrorHeader] = "The user name or password is incorrect.";
+                return Results.BadRequest(new Dictionary<string, string> { ["error"] = "invalid_grant" });
+            }
+            var issued = DateTime.UtcNow;
+            return Results.Json(new Dictionary<string, object>
+            {
+                ["access_token"] = data.IssueToken(user),
+                ["token_type"] = "bearer",
+                ["expires_in"] = 1800,
+                ["username"] = user.Profile.LoginID,
+                [".issued"] = issued,
+                [".expires"] = issued.AddMinutes(30),
+            });
+        });
+
+        var users = app.MapGroup("/api/mobile/v2/usermobappv2");
+        users.MapGet("/getbillablecompanyprofile/", (HttpContext http) => data.UserOf(http)!.Profile);
+        users.MapGet("/getloggedinuserroles/", (HttpContext http) => data.UserOf(http)!.Roles);
+        users.MapGet("/sendloggedinconfirmationemail/{user}/{platform}/{version}/", (HttpContext http, string user, string platform, string version, ILogger<TrackingData> log) =>
+        {
+            var profile = data.UserOf(http)!.Profile;
+            var mail = new SentMail(profile.Email, "Signed in to BRIDALIA", $"{user} signed in on {platform} with {version} at {DateTime.UtcNow:u}.");
+            data.SentMails.Enqueue(mail);
+            log.LogInformation("mail to {To}: {Subject}. {Body}", mail.To, mail.Subject, mail.Body);
+            return true;
+        });
+
+        return app;
+    }
+}

@@ -1,0 +1,65 @@
+using Android.App;
+using Android.Content;
+using GalvoZo;
+using GalvoZo.Platforms.Android;
+using Microsoft.Maui.Controls;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using TrackingServer;
+using Xunit;
+
+namespace GalvoZo.Tests;
+
+[CollectionDefinition("App")]
+public class AppCollection : ICollectionFixture<AppFixture>
+{
+}
+
+/// <summary>
+/// The tracking server in this process on 127.0.0.1 and one device folder; each test starts the app
+/// as the launcher does, on a fresh device or on the device as the last test left it.
+/// </summary>
+public class AppFixture : IAsyncLifetime
+{
+    public WebApplication Server { get; private set; }
+    public TrackingData Data => Server.Services.GetRequiredService<TrackingData>();
+    public string DeviceFolder { get; } = Directory.CreateTempSubdirectory("galvozo-device").FullName;
+
+    public async Task InitializeAsync()
+    {
+        Server = TrackingServerHost.Create();
+        await Server.StartAsync();
+        Environment.SetEnvironmentVariable("BRIDALIA_API_URL", Server.Urls.First());
+    }
+
+    public async Task DisposeAsync() => await Server.StopAsync();
+
+    /// <summary>
+    /// Ends the running app as Android ends its process (its services stop, its memory is gone),
+    /// optionally wipes the device's app data, then starts the app again.
+    /// </summary>
+    public async Task<int> StartApp(bool freshDevice)
+    {
+        await AndroidDevice.RunOnUiThread(() =>
+        {
+            foreach (var service in Context.RunningServices)
+                service.StopService(new Intent(service, service.GetType()));
+        });
+        AndroidServiceManager.IsRunning = false;
+        App.LoggedInUser = null;
+        if (freshDevice && AndroidDevice.Folder == DeviceFolder)
+        {
+            SQLite.SQLiteAsyncConnection.ResetPool();
+            AndroidDevice.ClearAppData();
+        }
+        int skip = AndroidDevice.ScreenLog.Count;
+        await Launcher.AppLauncher.StartAsync(DeviceFolder);
+        return skip;
+    }
+
+    public static Task<T> OnUi<T>(Func<Task<T>> work) => AndroidDevice.RunOnUiThread(work);
+
+    public static Task OnUi(Func<Task> work) => AndroidDevice.RunOnUiThread(work);
+
+    public static Page CurrentPage => Shell.Current.CurrentPage;
+}

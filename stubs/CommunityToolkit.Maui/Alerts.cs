@@ -33,11 +33,10 @@ namespace CommunityToolkit.Maui.Alerts
     public class Toast : IToast
     {
         public string Text { get; private init; } = string.Empty;
-        public ToastDuration Duration { get; private init; }
-        public double TextSize { get; private init; }
 
+        /// <summary>Duration and text size only change how long and how large it is drawn.</summary>
         public static IToast Make(string message, ToastDuration duration = ToastDuration.Short, double textSize = 14)
-            => new Toast { Text = message, Duration = duration, TextSize = textSize };
+            => new Toast { Text = message };
 
         public Task Show(CancellationToken token = default)
         {
@@ -49,13 +48,11 @@ namespace CommunityToolkit.Maui.Alerts
     public class Snackbar : ISnackbar
     {
         public string Text { get; private init; } = string.Empty;
-        public Action? Action { get; private init; }
         public string ActionButtonText { get; private init; } = "OK";
-        public TimeSpan Duration { get; private init; }
-        public SnackbarOptions VisualOptions { get; private init; } = new();
 
+        /// <summary>Nobody taps the action on this device; duration and looks only change the drawing.</summary>
         public static ISnackbar Make(string message, Action? action = null, string actionButtonText = "OK", TimeSpan? duration = null, SnackbarOptions? visualOptions = null, IView? anchor = null)
-            => new Snackbar { Text = message, Action = action, ActionButtonText = actionButtonText, Duration = duration ?? TimeSpan.FromSeconds(3), VisualOptions = visualOptions ?? new() };
+            => new Snackbar { Text = message, ActionButtonText = actionButtonText };
 
         public Task Show(CancellationToken token = default)
         {

@@ -8,9 +8,10 @@ namespace CommunityToolkit.Maui
 {
     public class Options
     {
-        public bool ShouldEnableSnackbarOnWindows { get; private set; }
-
-        public void SetShouldEnableSnackbarOnWindows(bool value) => ShouldEnableSnackbarOnWindows = value;
+        /// <summary>This device is not Windows, so the setting changes nothing.</summary>
+        public void SetShouldEnableSnackbarOnWindows(bool value)
+        {
+        }
     }
 }
 

@@ -2,6 +2,8 @@ using Android.App;
 using Android.Content;
 using GalvoZo;
 using GalvoZo.Platforms.Android;
+using GalvoZo.ViewModel;
+using System.Reflection;
 using Microsoft.Maui.Controls;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -57,9 +59,42 @@ public class AppFixture : IAsyncLifetime
         return skip;
     }
 
+    public static Task<string> Shown(string line, int skip) => AndroidDevice.WaitForScreen(l => l == line, skip);
+
+    public async Task<LoginViewModel> LoginPage(bool freshDevice)
+    {
+        int skip = await StartApp(freshDevice);
+        await Shown("[page] LoadingView", skip);
+        await Shown("[page] LoginView", skip);
+        return await OnUi(() => Task.FromResult((LoginViewModel)CurrentPage.BindingContext));
+    }
+
+    public static async Task SignIn(LoginViewModel login, string user, string password)
+    {
+        int skip = AndroidDevice.ScreenLog.Count;
+        await OnUi(async () =>
+        {
+            login.LoginID.Value = user;
+            login.Password.Value = password;
+            await login.LoginUserCommand.ExecuteAsync(null);
+        });
+        await Shown("[page] HomeView", skip);
+    }
+
     public static Task<T> OnUi<T>(Func<Task<T>> work) => AndroidDevice.RunOnUiThread(work);
 
     public static Task OnUi(Func<Task> work) => AndroidDevice.RunOnUiThread(work);
+
+    /// <summary>Taps the view whose tap gesture runs the named handler, as a finger on the screen does.</summary>
+    public static Task Tap(Element root, string handler) => OnUi(() =>
+    {
+        var tapped = typeof(TapGestureRecognizer).GetField("Tapped", BindingFlags.NonPublic | BindingFlags.Instance);
+        var view = root.GetVisualTreeDescendants().OfType<View>()
+            .First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => ((Delegate)tapped.GetValue(g))?.Method.Name == handler));
+        var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().First();
+        typeof(TapGestureRecognizer).GetMethod("SendTapped", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tap, new object[] { view, null });
+        return Task.CompletedTask;
+    });
 
     public static Page CurrentPage => Shell.Current.CurrentPage;
 }

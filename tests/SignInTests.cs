@@ -18,27 +18,7 @@ namespace GalvoZo.Tests;
 [Collection("App")]
 public class SignInTests(AppFixture fixture)
 {
-    static Task<string> Shown(string line, int skip) => AndroidDevice.WaitForScreen(l => l == line, skip);
-
-    async Task<LoginViewModel> LoginPage(bool freshDevice)
-    {
-        int skip = await fixture.StartApp(freshDevice);
-        await Shown("[page] LoadingView", skip);
-        await Shown("[page] LoginView", skip);
-        return await OnUi(() => Task.FromResult((LoginViewModel)CurrentPage.BindingContext));
-    }
-
-    async Task SignIn(LoginViewModel login, string user, string password)
-    {
-        int skip = AndroidDevice.ScreenLog.Count;
-        await OnUi(async () =>
-        {
-            login.LoginID.Value = user;
-            login.Password.Value = password;
-            await login.LoginUserCommand.ExecuteAsync(null);
-        });
-        await Shown("[page] HomeView", skip);
-    }
+    Task<LoginViewModel> LoginPage(bool freshDevice) => fixture.LoginPage(freshDevice);
 
     [Fact]
     public async Task StartGoesToLoginThenToHomeWhileTheSavedSessionIsValid()

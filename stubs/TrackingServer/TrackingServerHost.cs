@@ -4,6 +4,7 @@
 using System.Collections.Concurrent;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Enums;
 
@@ -12,13 +13,34 @@ namespace TrackingServer;
 public class SeedUser
 {
     public string Password { get; set; } = string.Empty;
+    /// <summary>Login of the reseller or admin above this user; null at the top.</summary>
+    public string? Parent { get; set; }
     public CustomerDetail Profile { get; set; } = new();
     public List<BridaliaUserRole> Roles { get; set; } = new();
+    public BridaliaBillingUserProfile Billing { get; set; } = new();
+    public SeedBalance Balance { get; set; } = new();
+}
+
+/// <summary>A billing account's month: the balance it started with, its purchases or earned credits and its usage.</summary>
+public class SeedBalance
+{
+    public decimal LastMonthBalance { get; set; }
+    public decimal UsageTillDate { get; set; }
+    public List<KeyValuePair<string, decimal>> Purchases { get; set; } = new();
+}
+
+/// <summary>An asset of one user, with its terminal when tracking has been added.</summary>
+public class SeedAsset
+{
+    public string Owner { get; set; } = string.Empty;
+    public AssetDetail Asset { get; set; } = new();
+    public AssetTerminal? Terminal { get; set; }
 }
 
 public class SeedData
 {
     public List<SeedUser> Users { get; set; } = new();
+    public List<SeedAsset> Assets { get; set; } = new();
 }
 
 /// <summary>An e-mail the server would send.</summary>
@@ -46,6 +68,40 @@ public class TrackingData
         var token = Convert.ToBase64String(Guid.NewGuid().ToByteArray()) + Convert.ToBase64String(Guid.NewGuid().ToByteArray());
         tokens[token] = user;
         return token;
+    }
+
+    /// <summary>The user and every user below them (their resellers' and their own customers).</summary>
+    public IEnumerable<SeedUser> UsersUnder(SeedUser user)
+        => Seed.Users.Where(u => u.Parent == user.Profile.LoginID).SelectMany(UsersUnder).Prepend(user);
+
+    public IEnumerable<SeedAsset> AssetsOf(SeedUser user)
+    {
+        var logins = UsersUnder(user).Select(u => u.Profile.LoginID).ToHashSet();
+        return Seed.Assets.Where(a => logins.Contains(a.Owner));
+    }
+
+    /// <summary>The month of a billing account so far: the balance is last month's plus what was bought or earned, less usage.</summary>
+    public ClosingMonthBalanceDetail ClosingMonth(SeedUser user)
+    {
+        var month = user.Balance;
+        decimal bought = month.Purchases.Sum(p => p.Value), current = month.LastMonthBalance + bought - month.UsageTillDate;
+        return new ClosingMonthBalanceDetail
+        {
+            BillingUserProfile = user.Billing,
+            CompanyName = user.Billing.CompanyName,
+            IsAccountHavingBillableAssets = AssetsOf(user).Any(a => a.Terminal != null),
+            LastMonthBalance = month.LastMonthBalance,
+            ThisMonthPurchaseOrCreditEarned = month.Purchases,
+            TotalCreditPurchasedOrEarned = bought,
+            UsageTillDate = month.UsageTillDate,
+            CurrentBalance = current,
+            FinalBalance = current,
+            CriticalLimit = user.Billing.CriticalLimit,
+            CriticalLimitPerAsset = user.Billing.PerAssetCriticalLimit ?? 0,
+            SumaryMessage = current < user.Billing.CriticalLimit
+                ? $"Warning: the balance of {current} units is below the critical limit of {user.Billing.CriticalLimit} units. Please buy more units."
+                : $"The balance of {current} units is above the critical limit of {user.Billing.CriticalLimit} units.",
+        };
     }
 
     public SeedUser? UserOf(HttpContext http)
@@ -113,6 +169,23 @@ public static class TrackingServerHost
             data.SentMails.Enqueue(mail);
             log.LogInformation("mail to {To}: {Subject}. {Body}", mail.To, mail.Subject, mail.Body);
             return true;
+        });
+
+        // The signed-in user's terminals by activation status (1 is activated).
+        app.MapGet("/api/CommonOperation/getAllTerminalsByStatus/", (HttpContext http) =>
+        {
+            var terminals = data.AssetsOf(data.UserOf(http)!).Where(a => a.Terminal != null).ToList();
+            int online = terminals.Count(a => a.Terminal!.BridaliaActivationCode == 1);
+            return new Dictionary<string, int> { ["Online"] = online, ["Deactivated"] = terminals.Count - online };
+        });
+
+        var billing = app.MapGroup("/api/mobile/v1/billingmobapp");
+        // An empty guid asks for the signed-in user's own month.
+        billing.MapGet("/getclosingmonthbalancedetails/{userGuid}", (HttpContext http, Guid userGuid) =>
+        {
+            var me = data.UserOf(http)!;
+            var user = userGuid == Guid.Empty ? me : data.UsersUnder(me).FirstOrDefault(u => u.Profile.UserGuid == userGuid);
+            return user is null ? Results.NotFound() : Results.Json(data.ClosingMonth(user));
         });
 
         return app;

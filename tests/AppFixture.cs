@@ -42,6 +42,8 @@ public class AppFixture : IAsyncLifetime
     /// </summary>
     public async Task<int> StartApp(bool freshDevice)
     {
+        // Pages load their lists a second after they show (AssetListView); let that finish first.
+        await Task.Delay(1500);
         await AndroidDevice.RunOnUiThread(() =>
         {
             foreach (var service in Context.RunningServices)
@@ -53,6 +55,8 @@ public class AppFixture : IAsyncLifetime
         {
             SQLite.SQLiteAsyncConnection.ResetPool();
             AndroidDevice.ClearAppData();
+            // A connection the ended app opened in between would still point at the deleted file.
+            SQLite.SQLiteAsyncConnection.ResetPool();
         }
         int skip = AndroidDevice.ScreenLog.Count;
         await Launcher.AppLauncher.StartAsync(DeviceFolder);
@@ -80,6 +84,47 @@ public class AppFixture : IAsyncLifetime
         });
         await Shown("[page] HomeView", skip);
     }
+
+    /// <summary>Signs the user in on a fresh device and waits until Home has built its menu.</summary>
+    public async Task<(Page Page, HomeViewModel Home, int Skip)> Home(string user, string password)
+    {
+        ResetServerData();
+        int skip = AndroidDevice.ScreenLog.Count;
+        await SignIn(await LoginPage(freshDevice: true), user, password);
+        var page = await OnUi(() => Task.FromResult(CurrentPage));
+        var home = (HomeViewModel)page.BindingContext;
+        await AndroidDevice.WaitForScreen(_ => !home.IsBusy && home.LoggedInUserControlsList.Count > 0, skip);
+        return (page, home, skip);
+    }
+
+    /// <summary>Puts the server's data back as seed.json has it, undoing what earlier tests changed.</summary>
+    public void ResetServerData()
+    {
+        var seed = TrackingData.Load(Path.Combine(AppContext.BaseDirectory, "seed.json")).Seed;
+        foreach (var list in typeof(SeedData).GetProperties())
+        {
+            var lists = ((System.Collections.IList)list.GetValue(Data.Seed), (System.Collections.IList)list.GetValue(seed));
+            lists.Item1.Clear();
+            foreach (var item in lists.Item2)
+                lists.Item1.Add(item);
+        }
+    }
+
+    /// <summary>Taps a Home menu entry and gives the page it opened.</summary>
+    public static async Task<Page> OpenEntry(HomeViewModel home, string name)
+    {
+        await OnUi(() => home.BridaliaControlTappedCommand.ExecuteAsync(home.LoggedInUserControlsList.SelectMany(g => g).Single(c => c.ControlName == name)));
+        return await OnUi(() => Task.FromResult(CurrentPage));
+    }
+
+    /// <summary>Waits until the condition holds, checked on the UI thread.</summary>
+    public static Task Until(Func<bool> condition) => AndroidDevice.WaitForScreen(_ => OnUi(() => Task.FromResult(condition())).Result, 0);
+
+    public static Task<string> PageShown() => OnUi(() => Task.FromResult(CurrentPage.GetType().Name));
+
+    public static Task Back() => OnUi(() => Shell.Current.Navigation.PopAsync());
+
+    public static IEnumerable<string> Texts(Element page) => page.GetVisualTreeDescendants().OfType<Label>().Where(l => l.IsVisible).Select(l => l.Text);
 
     public static Task<T> OnUi<T>(Func<Task<T>> work) => AndroidDevice.RunOnUiThread(work);
 

@@ -11,22 +11,6 @@ namespace GalvoZo.Tests;
 [Collection("App")]
 public class HomeTests(AppFixture fixture)
 {
-    async Task<(Page Page, HomeViewModel Home, int Skip)> Home(string user, string password)
-    {
-        int skip = AndroidDevice.ScreenLog.Count;
-        await SignIn(await fixture.LoginPage(freshDevice: true), user, password);
-        var page = await OnUi(() => Task.FromResult(CurrentPage));
-        var home = (HomeViewModel)page.BindingContext;
-        await AndroidDevice.WaitForScreen(_ => !home.IsBusy && home.LoggedInUserControlsList.Count > 0, skip);
-        return (page, home, skip);
-    }
-
-    static Task<string> PageShown() => OnUi(() => Task.FromResult(CurrentPage.GetType().Name));
-
-    static Task Back() => OnUi(() => Shell.Current.Navigation.PopAsync());
-
-    static IEnumerable<string> Texts(Element page) => page.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text);
-
     [Theory]
     [InlineData("admin", "Admin#2026", "Hi, Alice Admin|Admin|AA|3 Activated Assets|3 Deactivated Assets",
         "Account: My Account, Customers|Billing: Sell Units")]
@@ -36,7 +20,7 @@ public class HomeTests(AppFixture fixture)
         "Account: My Account")]
     public async Task HomeGreetsTheUserCountsTheirAssetsAndBuildsTheMenuOfTheirRoles(string user, string password, string header, string roleGroups)
     {
-        var (_, home, skip) = await Home(user, password);
+        var (_, home, skip) = await fixture.Home(user, password);
 
         Assert.Equal(header, string.Join("|", home.LoggedInUserFirstAndLastName, home.LoggedUserRole, home.NameInitials, home.ActivatedAssets, home.DeActivatedAssets));
         Assert.Equal(user, home.LoggedInUserName);
@@ -52,11 +36,10 @@ public class HomeTests(AppFixture fixture)
     [Fact]
     public async Task EveryHomeEntryAndButtonOpensItsPage()
     {
-        var (page, home, _) = await Home("reseller", "Reseller#2026");
+        var (page, home, _) = await fixture.Home("reseller", "Reseller#2026");
 
         foreach (var entry in home.LoggedInUserControlsList.SelectMany(g => g))
         {
-            AndroidDevice.Answer("OK");
             await OnUi(() => home.BridaliaControlTappedCommand.ExecuteAsync(entry));
             Assert.Equal(entry.ViewName, await PageShown());
             if (entry.ControlName == "Billing Summary")
@@ -72,7 +55,6 @@ public class HomeTests(AppFixture fixture)
             ("ActivatedAssetsTapGesture_Tapped", "AssetListView"), ("DeActivatedAssetsTapGesture_Tapped", "AssetListView"),
             ("btnMap_Pressed", "MapView"), ("btnSettings_Pressed", "SettingsView"), ("btnUser_Pressed", "AccountDetailsView") })
         {
-            AndroidDevice.Answer("OK");
             await Tap(page, button);
             await AndroidDevice.WaitForScreen(_ => CurrentPage.GetType().Name == opens, 0);
             await Back();
@@ -89,7 +71,7 @@ public class HomeTests(AppFixture fixture)
     [Fact]
     public async Task MyAccountShowsTheCompanyProfile()
     {
-        var (home, _, _) = await Home("customer", "Customer#2026");
+        var (home, _, _) = await fixture.Home("customer", "Customer#2026");
         await Tap(home, "btnNameInitials_Pressed");
         await AndroidDevice.WaitForScreen(_ => CurrentPage is AccountDetailsView, 0);
         var account = await OnUi(() => Task.FromResult(CurrentPage));
@@ -105,7 +87,7 @@ public class HomeTests(AppFixture fixture)
     [Fact]
     public async Task TermsOfUseOpensItsPageInTheBrowser()
     {
-        var (_, _, skip) = await Home("customer", "Customer#2026");
+        var (_, _, skip) = await fixture.Home("customer", "Customer#2026");
         await OnUi(() =>
         {
             ((IMenuItemController)Shell.Current.Items.Single(i => i.Title == "Terms of Use")).Activate();

@@ -41,6 +41,10 @@ public class SeedData
 {
     public List<SeedUser> Users { get; set; } = new();
     public List<SeedAsset> Assets { get; set; } = new();
+    public List<NotificationReportTypeEntity> ReportTypes { get; set; } = new();
+    /// <summary>The report formats of each sending method, numbered from 1 within the method.</summary>
+    public List<NotificationReportFormatEntity> ReportFormats { get; set; } = new();
+    public List<NotificationSettingModel> NotificationSettings { get; set; } = new();
 }
 
 /// <summary>An e-mail the server would send.</summary>
@@ -50,10 +54,16 @@ public class TrackingData
 {
     readonly ConcurrentDictionary<string, SeedUser> tokens = new();
 
-    public TrackingData(SeedData seed) => Seed = seed;
+    public TrackingData(SeedData seed)
+    {
+        Seed = seed;
+        seed.NotificationSettings.ForEach(Complete);
+    }
 
     public SeedData Seed { get; }
     public ConcurrentQueue<SentMail> SentMails { get; } = new();
+    /// <summary>The comment given with each change of a recipient's status.</summary>
+    public ConcurrentQueue<string> StatusComments { get; } = new();
     /// <summary>The server's request log: method and path of each call.</summary>
     public ConcurrentQueue<string> Requests { get; } = new();
 
@@ -78,6 +88,31 @@ public class TrackingData
     {
         var logins = UsersUnder(user).Select(u => u.Profile.LoginID).ToHashSet();
         return Seed.Assets.Where(a => logins.Contains(a.Owner));
+    }
+
+    public SeedAsset? AssetOf(SeedUser user, Guid assetGuid) => AssetsOf(user).FirstOrDefault(a => a.Asset.AssetGuid == assetGuid);
+
+    static readonly Dictionary<short, string> SendingMethodNames = new() { [1] = "SMS", [2] = "Email", [3] = "WhatsApp" };
+
+    /// <summary>Fills a recipient's names and choices from its indexes: method, format, the report types it gets.</summary>
+    public void Complete(NotificationSettingModel setting)
+    {
+        var enabled = (setting.ListOfReportTypes ?? new()).Where(r => r.IsEnabled).Select(r => r.NotificationReportIndex).ToHashSet();
+        setting.ListOfReportTypes = Seed.ReportTypes.Select(r => new NotificationReportTypeEntity
+        {
+            NotificationReportIndex = r.NotificationReportIndex,
+            NotificationReportDisplayName = r.NotificationReportDisplayName,
+            NotificationReportShortName = r.NotificationReportShortName,
+            Title = r.Title,
+            IsEnabled = enabled.Contains(r.NotificationReportIndex),
+        }).ToList();
+        setting.NotificationsRerportforSms = Seed.ReportFormats.Where(f => f.SendingMethodType == 1).ToList();
+        setting.NotificationsRerportForEmail = Seed.ReportFormats.Where(f => f.SendingMethodType == 2).ToList();
+        setting.NotificationsRerportforWhatsApp = Seed.ReportFormats.Where(f => f.SendingMethodType == 3).ToList();
+        setting.NotificationSendingMethod = SendingMethodNames.GetValueOrDefault(setting.NotificationSendingMethodIndex);
+        setting.ReportFormatDisplayName = Seed.ReportFormats.FirstOrDefault(f => f.SendingMethodType == setting.NotificationSendingMethodIndex
+            && f.NotificationFormatIndex == setting.ReportFormatIndex)?.NotificationFormatDispalyName;
+        setting.ReportTypesDisplayNames = string.Join(", ", setting.ListOfReportTypes.Where(r => r.IsEnabled).Select(r => r.NotificationReportDisplayName));
     }
 
     /// <summary>The month of a billing account so far: the balance is last month's plus what was bought or earned, less usage.</summary>
@@ -177,6 +212,106 @@ public static class TrackingServerHost
             var terminals = data.AssetsOf(data.UserOf(http)!).Where(a => a.Terminal != null).ToList();
             int online = terminals.Count(a => a.Terminal!.BridaliaActivationCode == 1);
             return new Dictionary<string, int> { ["Online"] = online, ["Deactivated"] = terminals.Count - online };
+        });
+
+        var assets = app.MapGroup("/api/mobile/v2/assetmobappv2");
+        assets.MapGet("/getassetshavingassociatedserviceasync/{listType}", (HttpContext http, BridaliaAssetsListTypeAssociatedWithServiceMobApp listType) =>
+            data.AssetsOf(data.UserOf(http)!).Select(a => a.Asset).Where(a =>
+            {
+                var tracking = a.AssetsAssociatedServices.FirstOrDefault(s => s.BridaliaServiceIndex == (int)BridaliaAssetAssociatedService.Tracking);
+                return listType switch
+                {
+                    BridaliaAssetsListTypeAssociatedWithServiceMobApp.EnabledTrackingService => tracking?.IsServiceEnabled == true,
+                    BridaliaAssetsListTypeAssociatedWithServiceMobApp.DisabledTrackingService => tracking is { IsServiceEnabled: not true },
+                    BridaliaAssetsListTypeAssociatedWithServiceMobApp.AisAndTrackingService => tracking?.IsServiceEnabled == true
+                        || a.AssetsAssociatedServices.Any(s => s.BridaliaServiceIndex == (int)BridaliaAssetAssociatedService.AIS),
+                    _ => true,
+                };
+            }).ToList());
+        assets.MapGet("/getassetbyassetguidasync/{assetGuid}", (HttpContext http, Guid assetGuid) =>
+            data.AssetOf(data.UserOf(http)!, assetGuid) is { } asset ? Results.Json(asset.Asset) : Results.NotFound());
+        assets.MapGet("/getassetterminalbyassetguidasync/{assetGuid}", (HttpContext http, Guid assetGuid) =>
+            data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal is { } terminal ? Results.Json(terminal) : Results.NotFound());
+
+        app.MapGet("/api/mobile/v1/aprintervalsettingsmobapp/getpositionreportfrequencydetails/{assetGuid}/", (HttpContext http, Guid assetGuid) =>
+            data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal is { } terminal
+                ? Results.Json(new PositionReportFrequencyAndPowerAlerts
+                {
+                    AssetGuid = assetGuid,
+                    AssetName = terminal.AssetName,
+                    BridaliaModel = terminal.BridaliaModelDisplayName,
+                    BillingPlanName = terminal.BillingPlanName,
+                    PositionInternalInMinutes = terminal.PositionReportIntervalInMinutes ?? 0,
+                    EnableAprDistanceControl = terminal.AprDistance > 0,
+                    NuticalMilesTrackByDistance = terminal.AprDistance ?? 0,
+                    LastModifiedBy = $"{terminal.PositionIntervalModifiedBy} on {terminal.PositionIntervalModifiedOnFormated}",
+                    ShowPowerAlertsOptions = true,
+                    EnablePowerAlerts = terminal.EnablePowerAlerts,
+                    RepeatPowerFailureAlerts = terminal.RepeatPowerFailureAlerts,
+                    RepeatPowerFailureAlertInMinutes = terminal.RepeatPowerFailureAlertInMinutes,
+                })
+                : Results.NotFound());
+
+        // Notification recipients of an asset. A change answers ForwardMessageID 1 when done.
+        var recipients = app.MapGroup("/api/mobile/v1/fmtnotificationsettingsmobapp");
+        recipients.MapGet("/getnotificationdettingsbyassetguid/{assetGuid}", (HttpContext http, Guid assetGuid) =>
+            data.AssetOf(data.UserOf(http)!, assetGuid) is { } asset
+                ? Results.Json(new AssetNotificationSettingsModel
+                {
+                    AssetIndex = asset.Asset.AssetID,
+                    AssetName = asset.Asset.AssetName,
+                    AssetGuid = assetGuid,
+                    ServiceProviderID = asset.Terminal?.TerminalServiceProvider ?? 0,
+                    NotificationSettings = data.Seed.NotificationSettings.Where(n => n.AssetGuid == assetGuid).ToList(),
+                })
+                : Results.NotFound());
+        recipients.MapGet("/addnewnotificationsettingsgetbyassetguid/{assetGuid}", (HttpContext http, Guid assetGuid) =>
+        {
+            if (data.AssetOf(data.UserOf(http)!, assetGuid) is null)
+                return Results.NotFound();
+            // No sending method is chosen yet (-1); every report type is off.
+            var blank = new NotificationSettingModel { AssetGuid = assetGuid, NotificationSendingMethodIndex = -1, IsActive = true };
+            data.Complete(blank);
+            blank.ReportTypesDisplayNames = blank.NotificationSendingMethod = null;
+            return Results.Json(blank);
+        });
+        recipients.MapGet("/deleteterminalnotificationbyid/{assetGuid}/{notificationId}", (HttpContext http, Guid assetGuid, int notificationId) =>
+        {
+            var setting = data.AssetOf(data.UserOf(http)!, assetGuid) is null ? null
+                : data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == assetGuid && n.NotificationSettingIndex == notificationId);
+            if (setting is null)
+                return new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." };
+            data.Seed.NotificationSettings.Remove(setting);
+            return new ForwardMessageActionResult { ForwardMessageID = 1, AssetGuid = assetGuid, OperationResult = $"Notification to {setting.ToUserName} deleted." };
+        });
+        recipients.MapPut("/addandupdateterminalnotificationsetting", (HttpContext http, NotificationSettingModel setting) =>
+        {
+            var user = data.UserOf(http)!;
+            var old = data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == setting.AssetGuid && n.NotificationSettingIndex == setting.NotificationSettingIndex);
+            if (data.AssetOf(user, setting.AssetGuid) is null || (setting.NotificationSettingIndex > 0 && old is null))
+                return Results.BadRequest(new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." });
+            if (old is null)
+            {
+                setting.NotificationSettingIndex = data.Seed.NotificationSettings.Select(n => n.NotificationSettingIndex).DefaultIfEmpty().Max() + 1;
+                (setting.CreatedBy, setting.CreatedOn) = (user.Profile.LoginID, DateTime.UtcNow);
+            }
+            else
+                data.Seed.NotificationSettings.Remove(old);
+            (setting.ModifiedBy, setting.ModifiedOn) = (user.Profile.LoginID, DateTime.UtcNow);
+            data.Complete(setting);
+            data.Seed.NotificationSettings.Add(setting);
+            return Results.Json(new ForwardMessageActionResult { ForwardMessageID = 1, AssetGuid = setting.AssetGuid, OperationResult = $"Notification to {setting.ToUserName} saved." });
+        });
+        recipients.MapPut("/changefmtnotificationstatus", (HttpContext http, ChangeNotificationStatusEntity change) =>
+        {
+            var user = data.UserOf(http)!;
+            var setting = data.AssetOf(user, change.AssetGuid) is null ? null
+                : data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == change.AssetGuid && n.NotificationSettingIndex == change.NotificationIndex);
+            if (setting is null)
+                return Results.BadRequest(new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." });
+            (setting.IsActive, setting.ModifiedBy, setting.ModifiedOn) = (change.IsActive, user.Profile.LoginID, DateTime.UtcNow);
+            data.StatusComments.Enqueue($"{setting.NotificationSettingIndex} {setting.EmailSendingStatus}: {change.Comment}");
+            return Results.Json(new ForwardMessageActionResult { ForwardMessageID = setting.NotificationSettingIndex, AssetGuid = change.AssetGuid, OperationResult = $"Notification to {setting.ToUserName} is now {setting.EmailSendingStatus}." });
         });
 
         var billing = app.MapGroup("/api/mobile/v1/billingmobapp");

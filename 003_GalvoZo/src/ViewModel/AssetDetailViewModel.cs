@@ -106,17 +106,16 @@ namespace GalvoZo.ViewModel
                             // held before.
                             if (SelectedAssetTerminal.PositionReportIntervalInMinutes != null)
                             {
-                                // Integer division drops the remainder: 90 minutes gives 1 hour,
-                                // and anything under 60 minutes gives 0, which falls to "N.A"
-                                // below.
+                                // 90 minutes shows as 1 hour and 30 minutes; a zero interval
+                                // falls to "N.A" below.
                                 int? hours = SelectedAssetTerminal.PositionReportIntervalInMinutes / 60;
-                                if (hours > 0)
+                                int? minutes = SelectedAssetTerminal.PositionReportIntervalInMinutes % 60;
+                                if (SelectedAssetTerminal.PositionReportIntervalInMinutes > 0)
                                 {
-                                    // Whole days only: 24 / 5 gives 4 positions per day, and
-                                    // intervals above 24 hours give 0. The hours shown are always
-                                    // "00m" even when minutes were dropped.
-                                    var numberOfDayPerMinute = 24 / hours;
-                                    PositionIntervalDetail = $"Time: {SelectedAssetTerminal.PositionReportIntervalInMinutes} Min(s); ({hours}h-00m); {numberOfDayPerMinute} Positions per day " +
+                                    // Whole positions only: 90 minutes gives 16 per day, and
+                                    // intervals above 24 hours give 0.
+                                    var numberOfDayPerMinute = 24 * 60 / SelectedAssetTerminal.PositionReportIntervalInMinutes;
+                                    PositionIntervalDetail = $"Time: {SelectedAssetTerminal.PositionReportIntervalInMinutes} Min(s); ({hours}h-{minutes:00}m); {numberOfDayPerMinute} Positions per day " +
                                                              $"Distance: {SelectedAssetTerminal.AprDistance} NM " +
                                                                     $"Set by {SelectedAssetTerminal.PositionIntervalModifiedBy} " +
                                                                     $"On {SelectedAssetTerminal.PositionIntervalModifiedOnFormated}";

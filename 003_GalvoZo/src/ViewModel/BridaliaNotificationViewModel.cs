@@ -125,9 +125,10 @@ namespace GalvoZo.ViewModel
                             {
                                 await Shell.Current.DisplayAlert("Operation Successful", operationStatus.OperationResult ?? "", "OK", FlowDirection.LeftToRight);
                                 NotificationSettingsModel.NotificationSettings.Remove(notification);
-                                // Raised by name because the list is changed in place and the
-                                // NotificationSettingsModel property itself keeps the same value.
-                                OnPropertyChanged("NotificationSettings");
+                                // A new list, so the view's ItemsSource changes and the removed
+                                // recipient leaves the screen.
+                                NotificationSettingsModel.NotificationSettings = NotificationSettingsModel.NotificationSettings.ToList();
+                                OnPropertyChanged(nameof(NotificationSettingsModel));
                             }
                         }
                         else

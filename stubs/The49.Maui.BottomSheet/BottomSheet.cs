@@ -38,15 +38,21 @@ public class BottomSheet : ContentView
     /// <summary>True from ShowAsync until DismissAsync.</summary>
     public bool IsShowing { get; private set; }
 
+    /// <summary>The sheet slides in on the UI thread's next turn, over the page then on the screen.</summary>
     public Task ShowAsync(bool animated = true)
     {
-        var window = Application.Current?.Windows.FirstOrDefault();
-        var page = window?.Page is Shell shell ? shell.CurrentPage : window?.Page;
-        if (Parent is null && page is not null)
-            Parent = page;
-        IsShowing = true;
-        Console.WriteLine($"[sheet] {GetType().Name} shown");
-        return Task.CompletedTask;
+        var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        Dispatcher.Dispatch(() =>
+        {
+            var window = Application.Current?.Windows.FirstOrDefault();
+            var page = window?.Page is Shell shell ? shell.CurrentPage : window?.Page;
+            if (Parent is null && page is not null)
+                Parent = page;
+            IsShowing = true;
+            Console.WriteLine($"[sheet] {GetType().Name} shown");
+            shown.SetResult();
+        });
+        return shown.Task;
     }
 
     public Task DismissAsync(bool animated = true)

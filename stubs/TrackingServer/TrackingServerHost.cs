@@ -2,11 +2,13 @@
 // ASP.NET Core minimal API on 127.0.0.1 whose data comes from seed.json and lives in memory. Every
 // call but the token one needs the bearer token it issued.
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Enums;
+using LanteRen.BaseStandard.Helper;
 
 namespace TrackingServer;
 
@@ -37,6 +39,14 @@ public class SeedAsset
     public AssetTerminal? Terminal { get; set; }
 }
 
+/// <summary>A position a terminal reported, with the weather at that place and time.</summary>
+public class SeedPosition : AssetPositionMessage
+{
+    public string Weather { get; set; } = string.Empty;
+    public string TemperatureString { get; set; } = string.Empty;
+    public string WindSpeedInMilesPerHour { get; set; } = string.Empty;
+}
+
 public class SeedData
 {
     public List<SeedUser> Users { get; set; } = new();
@@ -45,6 +55,7 @@ public class SeedData
     /// <summary>The report formats of each sending method, numbered from 1 within the method.</summary>
     public List<NotificationReportFormatEntity> ReportFormats { get; set; } = new();
     public List<NotificationSettingModel> NotificationSettings { get; set; } = new();
+    public List<SeedPosition> Positions { get; set; } = new();
 }
 
 /// <summary>An e-mail the server would send.</summary>
@@ -62,6 +73,8 @@ public class TrackingData
 
     public SeedData Seed { get; }
     public ConcurrentQueue<SentMail> SentMails { get; } = new();
+    /// <summary>Commands sent to terminals by forward-message id: the command and the asset.</summary>
+    public ConcurrentDictionary<int, (string Command, Guid AssetGuid)> Commands { get; } = new();
     /// <summary>The comment given with each change of a recipient's status.</summary>
     public ConcurrentQueue<string> StatusComments { get; } = new();
     /// <summary>The server's request log: method and path of each call.</summary>
@@ -91,6 +104,19 @@ public class TrackingData
     }
 
     public SeedAsset? AssetOf(SeedUser user, Guid assetGuid) => AssetsOf(user).FirstOrDefault(a => a.Asset.AssetGuid == assetGuid);
+
+    /// <summary>The asset's positions, newest first.</summary>
+    public IEnumerable<SeedPosition> PositionsOf(SeedUser user, Guid assetGuid)
+        => AssetOf(user, assetGuid) is null ? Enumerable.Empty<SeedPosition>()
+            : Seed.Positions.Where(p => p.AssetGuid == assetGuid).OrderByDescending(p => p.MessageUTC);
+
+    /// <summary>Records a command for the asset's terminal and gives it the next forward-message id.</summary>
+    public int SendCommand(string command, Guid assetGuid)
+    {
+        int id = 5001 + Commands.Count;
+        Commands[id] = (command, assetGuid);
+        return id;
+    }
 
     static readonly Dictionary<short, string> SendingMethodNames = new() { [1] = "SMS", [2] = "Email", [3] = "WhatsApp" };
 
@@ -313,6 +339,66 @@ public static class TrackingServerHost
             data.StatusComments.Enqueue($"{setting.NotificationSettingIndex} {setting.EmailSendingStatus}: {change.Comment}");
             return Results.Json(new ForwardMessageActionResult { ForwardMessageID = setting.NotificationSettingIndex, AssetGuid = change.AssetGuid, OperationResult = $"Notification to {setting.ToUserName} is now {setting.EmailSendingStatus}." });
         });
+
+        var tracking = app.MapGroup("/api/mobile/v1/assettrackingmobapp");
+        tracking.MapGet("/getassetPositions/{assetGuid}/{numberOfRows}", (HttpContext http, Guid assetGuid, int numberOfRows) =>
+            data.PositionsOf(data.UserOf(http)!, assetGuid).Take(numberOfRows).Cast<AssetPositionMessage>().ToList());
+        tracking.MapGet("/getassetpositionsbydateinterval/{assetGuid}/{from}/{to}", (HttpContext http, Guid assetGuid, string from, string to) =>
+        {
+            var (first, last) = (DateTime.Parse(from, CultureInfo.InvariantCulture), DateTime.Parse(to, CultureInfo.InvariantCulture).AddDays(1));
+            return data.PositionsOf(data.UserOf(http)!, assetGuid).Where(p => p.MessageUTC >= first && p.MessageUTC < last).Cast<AssetPositionMessage>().ToList();
+        });
+        // The last position of every asset of the user.
+        tracking.MapGet("/getallassetposition", (HttpContext http) =>
+        {
+            var user = data.UserOf(http)!;
+            return data.AssetsOf(user).Select(a => data.PositionsOf(user, a.Asset.AssetGuid).FirstOrDefault()).OfType<SeedPosition>()
+                .Select(p => new AssetPositionMessageWithProximity
+                {
+                    AssetGuid = p.AssetGuid, AssetName = p.AssetName, ReturnMessageIndex = p.ReturnMessageIndex, MessageUTC = p.MessageUTC,
+                    Latitude = p.Latitude, Longitude = p.Longitude, CourseOverGround = p.CourseOverGround, Speed = p.Speed,
+                    PositionMessageType = p.PositionMessageType, PositionMessageTypeName = p.PositionMessageTypeName,
+                    NetworkType = p.NetworkType, NetworkTypeDisplayName = p.NetworkTypeDisplayName,
+                }).ToList();
+        });
+        tracking.MapGet("/getmarkerweatherdetailsbyreturnmessageindex/{index}/{routeStatistics}", (HttpContext http, int index, bool routeStatistics) =>
+        {
+            var user = data.UserOf(http)!;
+            var p = data.Seed.Positions.FirstOrDefault(p => p.ReturnMessageIndex == index && data.AssetOf(user, p.AssetGuid) != null);
+            return p is null ? Results.NotFound() : Results.Json(new MarkerWeatherDetails
+            {
+                ReturnMessageIndex = index, AssetName = p.AssetName, AssetGuid = p.AssetGuid,
+                Latitude = p.Latitude.ToString(CultureInfo.InvariantCulture), Longitude = p.Longitude.ToString(CultureInfo.InvariantCulture),
+                LatitudeInDegree = CoordinateHelper.DDtoDMS(p.Latitude, CoordinatePointType.Latitude),
+                LongitudeInDegree = CoordinateHelper.DDtoDMS(p.Longitude, CoordinatePointType.Longitude),
+                ReceiveUTCString = p.ReceiveUTCString, PositionMessageType = p.PositionMessageType, PositionMessageTypeName = p.PositionMessageTypeName,
+                NetworkType = p.NetworkType, NetworkTypeDisplayName = p.NetworkTypeDisplayName,
+                Weather = p.Weather, TemperatureString = p.TemperatureString, WindSpeedInMilesPerHour = p.WindSpeedInMilesPerHour,
+                ShouldShowRouteStatistics = routeStatistics,
+                CourseOverGround = routeStatistics ? $"{p.CourseOverGround}" : null,
+                Speed = routeStatistics ? $"{p.Speed} kn" : null,
+            });
+        });
+
+        // Terminal commands: a plain stand-in for the terminals, which have received each recorded command.
+        var commands = app.MapGroup("/api/tracking");
+        IResult Command(HttpContext http, string command, Guid assetGuid, bool objectReply = true)
+        {
+            var terminal = data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal;
+            if (terminal?.BridaliaActivationCode != 1)
+                return Results.BadRequest(new PollForwardMessageActionResult { AssetGuid = assetGuid, ErrorMessage = "Selected Asset is not Active.", Message = "Selected Asset is not Active." });
+            int id = data.SendCommand(command, assetGuid);
+            return objectReply
+                ? Results.Json(new PollForwardMessageActionResult { OperationResult = "Successfull", ForwardMessageID = id, AssetGuid = assetGuid, ModileID = terminal.MobileID, TerminalServiceProvider = terminal.TerminalServiceProvider, Message = $"{command} sent to {terminal.MobileID}." })
+                : Results.Json("Successfull");
+        }
+        commands.MapGet("/pollcurrentpositionrequesttobackendservice/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Poll position", assetGuid));
+        commands.MapGet("/Pollcurrentpowertestrequesttobackendservice/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Poll power", assetGuid));
+        // IDP terminals (providers 1 and 4) answer a reset with the result; the others with its text only.
+        commands.MapGet("/resetSecurityAlert/{assetGuid}", (HttpContext http, Guid assetGuid) =>
+            Command(http, "Reset SSAS", assetGuid, data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal?.TerminalServiceProvider is 1 or 4));
+        commands.MapGet("/getForwardMessageStatus/{assetGuid}/{forwardMessageId}", (int forwardMessageId, Guid assetGuid) =>
+            data.Commands.TryGetValue(forwardMessageId, out var sent) && sent.AssetGuid == assetGuid ? Results.Json("RECEIVED") : Results.NotFound());
 
         var billing = app.MapGroup("/api/mobile/v1/billingmobapp");
         // An empty guid asks for the signed-in user's own month.

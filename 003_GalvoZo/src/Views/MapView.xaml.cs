@@ -86,12 +86,16 @@ public partial class MapView : ContentPage
             assetSearchBar.Text = "";
             selectedAssetFilterStack.IsVisible = false;
             IsBusy = false;
+            // Without an asset the map starts on the last position of every asset.
+            reportType = 1;
         }
 
         assetSearchResults_Frame.IsVisible = false;
 
         await bottomSheet.ShowAsync();
         getAllAssets();
+        if (reportType == 1)
+            getAllAssetsPosition();
 
         base.OnAppearing();
     }

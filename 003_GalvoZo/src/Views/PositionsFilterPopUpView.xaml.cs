@@ -194,7 +194,8 @@ public partial class PositionsFilterPopUpView : Popup
         // Falls back to the last seven days when no range has been saved.
         toDateTimePicker.Date = Preferences.Default.Get("toDate", DateTime.UtcNow);
         fromDateTimePicker.Date = Preferences.Default.Get("fromDate", DateTime.UtcNow.AddDays(-7));
-        toDateTimePicker.MinimumDate = DateTime.UtcNow.AddDays(1);
+        // The to date follows the from date by a day at least, as when the from date is picked.
+        toDateTimePicker.MinimumDate = fromDateTimePicker.Date?.AddDays(1);
         toDateTimePicker.MaximumDate = DateTime.UtcNow;
         fromDateTimePicker.MinimumDate = DateTime.UtcNow.AddYears(-2);
         fromDateTimePicker.MaximumDate = DateTime.UtcNow.AddDays(-1);

@@ -60,7 +60,7 @@ public partial class SsasView : ContentPage
                                         var apiResult = string.Empty;
                                         while (TimeSpanToCheckRequest <= 1500)
                                         {
-                                            apiResult = await pollCommandsService.GetForwardMessageStatus(_assetModel.AssetGuid, terminalDetails.TerminalServiceProvider);
+                                            apiResult = await pollCommandsService.GetForwardMessageStatus(_assetModel.AssetGuid, result.ForwardMessageID);
                                             if (apiResult != null)
                                             {
                                                 if (apiResult.ToString() == "RECEIVED")

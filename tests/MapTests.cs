@@ -1,4 +1,5 @@
 using Android.App;
+using GalvoZo.ViewModel;
 using GalvoZo.Views;
 using LanteRen.BaseStandard.Entity;
 using Microsoft.Maui.Controls;
@@ -91,5 +92,61 @@ public class MapTests(AppFixture fixture)
         Assert.True(again.FindByName<RadioButton>("btn_Date").IsChecked);
         Assert.Equal((new DateTime(2026, 12, 9), new DateTime(2026, 12, 11)),
             (again.FindByName<DatePicker>("fromDateTimePicker").Date, again.FindByName<DatePicker>("toDateTimePicker").Date));
+    }
+
+    /// <summary>Opens a Fleet command entry for the asset, confirms the command and gives the status it ends on.</summary>
+    async Task<string> Command(string entry, string assetName, string handler, string status)
+    {
+        var (_, home, _) = await fixture.Home("admin", "Admin#2026");
+        var list = (AssetListView)await OpenEntry(home, entry);
+        await Until(() => ((AssetListViewModel)list.BindingContext).AssetList?.Count > 0);
+        await OnUi(() =>
+        {
+            var assets = list.FindByName<ListView>("listView_Assets");
+            assets.SelectedItem = ((IEnumerable<AssetBase>)assets.ItemsSource).Single(a => a.AssetName == assetName);
+            return Task.CompletedTask;
+        });
+        await Until(() => CurrentPage is not AssetListView);
+        var page = await OnUi(() => Task.FromResult(CurrentPage));
+        int skip = AndroidDevice.ScreenLog.Count;
+        AndroidDevice.Answer("Yes");
+        await Tap(page, handler);
+        await Shown("[alert] answered Yes", skip);
+        var label = page.FindByName<Label>(status);
+        await Until(() => label.Text != null && !label.Text.StartsWith("Press") && !label.Text.StartsWith("Waiting"));
+        return label.Text;
+    }
+
+    [Theory]
+    [InlineData("Northern Light", "Poll Command has been sent Successfully.", true)]
+    [InlineData("Polar Wind", "Selected Asset is not Active.", false)]
+    public async Task PollPositionIsSentAndAThurayaStatusIsFollowedUntilReceived(string assetName, string shown, bool sent)
+    {
+        int asked = fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus")), commands = fixture.Data.Commands.Count;
+        Assert.Equal(shown, await Command("Poll Position", assetName, "onClickPollPosition", "pollPositionStatusLable"));
+        Assert.Equal(sent, fixture.Data.Commands.Count > commands);
+        Assert.Equal(sent, fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus")) > asked);
+    }
+
+    [Fact]
+    public async Task PollPositionOfAnIdpTerminalIsSentWithoutFollowingItsStatus()
+    {
+        int asked = fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus"));
+        Assert.Equal("Poll Position Command has been sent Successfully.", await Command("Poll Position", "Harbour Tug", "onClickPollPosition", "pollPositionStatusLable"));
+        Assert.Equal(asked, fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus")));
+    }
+
+    [Fact]
+    public async Task PollPowerIsSentAndFollowedUntilReceived()
+    {
+        Assert.Equal("Poll Power has been sent Successfully!", await Command("Poll Power", "Harbour Tug", "onClickPollCurrentPowerStatus", "pollPositionStatusLable"));
+        Assert.Contains(fixture.Data.Commands.Values, c => c.Command == "Poll power");
+    }
+
+    [Fact]
+    public async Task ResetSsasIsSentToTheTerminal()
+    {
+        Assert.Equal("Selected satellite terminal does not support Reset SSAS Command.", await Command("SSAS", "Harbour Tug", "onclickedResetSsas", "showResultOfResetRequest"));
+        Assert.Contains(fixture.Data.Commands.Values, c => c.Command == "Reset SSAS");
     }
 }

@@ -3,6 +3,8 @@ using Android.Content;
 using GalvoZo;
 using GalvoZo.Platforms.Android;
 using GalvoZo.ViewModel;
+using GalvoZo.Views;
+using LanteRen.BaseStandard.Entity;
 using System.Reflection;
 using Microsoft.Maui.Controls;
 using Microsoft.AspNetCore.Builder;
@@ -108,6 +110,30 @@ public class AppFixture : IAsyncLifetime
             foreach (var item in lists.Item2)
                 lists.Item1.Add(item);
         }
+    }
+
+    /// <summary>Opens a Fleet entry of Home and waits for its asset list.</summary>
+    public async Task<(AssetListView Page, AssetListViewModel List)> AssetList(string user, string password, string entry)
+    {
+        var (_, home, _) = await Home(user, password);
+        var page = (AssetListView)await OpenEntry(home, entry);
+        var list = (AssetListViewModel)page.BindingContext;
+        await Until(() => list.AssetList?.Count > 0);
+        return (page, list);
+    }
+
+    /// <summary>Chooses an asset in the list, as a finger does, and gives the page it opens.</summary>
+    public static async Task<Page> Choose(AssetListView page, string assetName)
+    {
+        var before = await OnUi(() => Task.FromResult(CurrentPage));
+        await OnUi(() =>
+        {
+            var list = page.FindByName<ListView>("listView_Assets");
+            list.SelectedItem = ((IEnumerable<AssetBase>)list.ItemsSource).Single(a => a.AssetName == assetName);
+            return Task.CompletedTask;
+        });
+        await Until(() => CurrentPage != before);
+        return await OnUi(() => Task.FromResult(CurrentPage));
     }
 
     /// <summary>Taps a Home menu entry and gives the page it opened.</summary>

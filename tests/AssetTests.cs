@@ -13,30 +13,6 @@ namespace GalvoZo.Tests;
 [Collection("App")]
 public class AssetTests(AppFixture fixture)
 {
-    /// <summary>Opens a Fleet entry of Home and waits for its asset list.</summary>
-    async Task<(AssetListView Page, AssetListViewModel List)> AssetList(string user, string password, string entry)
-    {
-        var (_, home, _) = await fixture.Home(user, password);
-        var page = (AssetListView)await OpenEntry(home, entry);
-        var list = (AssetListViewModel)page.BindingContext;
-        await Until(() => list.AssetList?.Count > 0);
-        return (page, list);
-    }
-
-    /// <summary>Chooses an asset in the list, as a finger does, and gives the page it opens.</summary>
-    static async Task<Page> Choose(AssetListView page, string assetName)
-    {
-        var before = await OnUi(() => Task.FromResult(CurrentPage));
-        await OnUi(() =>
-        {
-            var list = page.FindByName<ListView>("listView_Assets");
-            list.SelectedItem = ((IEnumerable<AssetBase>)list.ItemsSource).Single(a => a.AssetName == assetName);
-            return Task.CompletedTask;
-        });
-        await Until(() => CurrentPage != before);
-        return await OnUi(() => Task.FromResult(CurrentPage));
-    }
-
     static Task Click(Page page, string button) => OnUi(() =>
     {
         ((IButtonController)page.FindByName<Button>(button)).SendClicked();
@@ -46,7 +22,7 @@ public class AssetTests(AppFixture fixture)
     [Fact]
     public async Task AssetsAreListedSearchedAndOpenTheirAssetAndTerminalTabs()
     {
-        var (page, list) = await AssetList("customer", "Customer#2026", "Assets");
+        var (page, list) = await fixture.AssetList("customer", "Customer#2026", "Assets");
         Assert.Equal(new[] { "Sea Breeze", "Ocean Star", "Little Dinghy" }, list.AssetList.Select(a => a.AssetName));
         Assert.Equal("3 results", list.CountLabel);
 
@@ -85,7 +61,7 @@ public class AssetTests(AppFixture fixture)
     [InlineData("Ocean Star", "Time: 30 Min(s); (0h-30m); 48 Positions per day", "De-activated", null, "Mobile ID")]
     public async Task TheTerminalTabShowsTheIntervalInHoursAndMinutesAndTheTerminalsState(string assetName, string interval, string activation, string ssas, string idLabel)
     {
-        var (page, _) = await AssetList("admin", "Admin#2026", "Assets");
+        var (page, _) = await fixture.AssetList("admin", "Admin#2026", "Assets");
         var asset = (AssetDetailViewModel)(await Choose(page, assetName)).BindingContext;
         await Until(() => asset.SelectedAssetTerminal != null);
 
@@ -96,7 +72,7 @@ public class AssetTests(AppFixture fixture)
     [Fact]
     public async Task AprIntervalShowsTheAssetsReportFrequencyAndPowerAlerts()
     {
-        var (page, _) = await AssetList("reseller", "Reseller#2026", "APR Interval");
+        var (page, _) = await fixture.AssetList("reseller", "Reseller#2026", "APR Interval");
         var apr = (AprIntervalSettingsViewModel)(await Choose(page, "Harbour Tug")).BindingContext;
         await Until(() => apr.PositionReportFrequency.AssetName != null);
 
@@ -109,7 +85,7 @@ public class AssetTests(AppFixture fixture)
     /// <summary>Opens the recipients of Sea Breeze from Home's Notification entry.</summary>
     async Task<(Page Page, BridaliaNotificationViewModel Recipients)> Recipients()
     {
-        var (page, _) = await AssetList("customer", "Customer#2026", "Notification");
+        var (page, _) = await fixture.AssetList("customer", "Customer#2026", "Notification");
         var recipients = await Choose(page, "Sea Breeze");
         var vm = (BridaliaNotificationViewModel)recipients.BindingContext;
         await Until(() => vm.NotificationSettingsModel?.NotificationSettings != null);

@@ -97,17 +97,8 @@ public class MapTests(AppFixture fixture)
     /// <summary>Opens a Fleet command entry for the asset, confirms the command and gives the status it ends on.</summary>
     async Task<string> Command(string entry, string assetName, string handler, string status)
     {
-        var (_, home, _) = await fixture.Home("admin", "Admin#2026");
-        var list = (AssetListView)await OpenEntry(home, entry);
-        await Until(() => ((AssetListViewModel)list.BindingContext).AssetList?.Count > 0);
-        await OnUi(() =>
-        {
-            var assets = list.FindByName<ListView>("listView_Assets");
-            assets.SelectedItem = ((IEnumerable<AssetBase>)assets.ItemsSource).Single(a => a.AssetName == assetName);
-            return Task.CompletedTask;
-        });
-        await Until(() => CurrentPage is not AssetListView);
-        var page = await OnUi(() => Task.FromResult(CurrentPage));
+        var (list, _) = await fixture.AssetList("admin", "Admin#2026", entry);
+        var page = await Choose(list, assetName);
         int skip = AndroidDevice.ScreenLog.Count;
         AndroidDevice.Answer("Yes");
         await Tap(page, handler);

@@ -118,6 +118,11 @@ public class TrackingData
         return id;
     }
 
+    /// <summary>A notification recipient of one of the user's assets.</summary>
+    public NotificationSettingModel? RecipientOf(SeedUser user, Guid assetGuid, int index)
+        => AssetOf(user, assetGuid) is null ? null
+            : Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == assetGuid && n.NotificationSettingIndex == index);
+
     static readonly Dictionary<short, string> SendingMethodNames = new() { [1] = "SMS", [2] = "Email", [3] = "WhatsApp" };
 
     /// <summary>Fills a recipient's names and choices from its indexes: method, format, the report types it gets.</summary>
@@ -303,8 +308,7 @@ public static class TrackingServerHost
         });
         recipients.MapGet("/deleteterminalnotificationbyid/{assetGuid}/{notificationId}", (HttpContext http, Guid assetGuid, int notificationId) =>
         {
-            var setting = data.AssetOf(data.UserOf(http)!, assetGuid) is null ? null
-                : data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == assetGuid && n.NotificationSettingIndex == notificationId);
+            var setting = data.RecipientOf(data.UserOf(http)!, assetGuid, notificationId);
             if (setting is null)
                 return new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." };
             data.Seed.NotificationSettings.Remove(setting);
@@ -313,7 +317,7 @@ public static class TrackingServerHost
         recipients.MapPut("/addandupdateterminalnotificationsetting", (HttpContext http, NotificationSettingModel setting) =>
         {
             var user = data.UserOf(http)!;
-            var old = data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == setting.AssetGuid && n.NotificationSettingIndex == setting.NotificationSettingIndex);
+            var old = data.RecipientOf(user, setting.AssetGuid, setting.NotificationSettingIndex);
             if (data.AssetOf(user, setting.AssetGuid) is null || (setting.NotificationSettingIndex > 0 && old is null))
                 return Results.BadRequest(new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." });
             if (old is null)
@@ -331,8 +335,7 @@ public static class TrackingServerHost
         recipients.MapPut("/changefmtnotificationstatus", (HttpContext http, ChangeNotificationStatusEntity change) =>
         {
             var user = data.UserOf(http)!;
-            var setting = data.AssetOf(user, change.AssetGuid) is null ? null
-                : data.Seed.NotificationSettings.FirstOrDefault(n => n.AssetGuid == change.AssetGuid && n.NotificationSettingIndex == change.NotificationIndex);
+            var setting = data.RecipientOf(user, change.AssetGuid, change.NotificationIndex);
             if (setting is null)
                 return Results.BadRequest(new ForwardMessageActionResult { ErrorMessage = "Notification setting not found." });
             (setting.IsActive, setting.ModifiedBy, setting.ModifiedOn) = (change.IsActive, user.Profile.LoginID, DateTime.UtcNow);
@@ -382,21 +385,20 @@ public static class TrackingServerHost
 
         // Terminal commands: a plain stand-in for the terminals, which have received each recorded command.
         var commands = app.MapGroup("/api/tracking");
-        IResult Command(HttpContext http, string command, Guid assetGuid, bool objectReply = true)
+        // A reset of a terminal that isn't IDP (providers 1 and 4) is answered with its text only.
+        IResult Command(HttpContext http, string command, Guid assetGuid, bool isReset = false)
         {
             var terminal = data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal;
             if (terminal?.BridaliaActivationCode != 1)
                 return Results.BadRequest(new PollForwardMessageActionResult { AssetGuid = assetGuid, ErrorMessage = "Selected Asset is not Active.", Message = "Selected Asset is not Active." });
             int id = data.SendCommand(command, assetGuid);
-            return objectReply
+            return !isReset || terminal.TerminalServiceProvider is 1 or 4
                 ? Results.Json(new PollForwardMessageActionResult { OperationResult = "Successfull", ForwardMessageID = id, AssetGuid = assetGuid, ModileID = terminal.MobileID, TerminalServiceProvider = terminal.TerminalServiceProvider, Message = $"{command} sent to {terminal.MobileID}." })
                 : Results.Json("Successfull");
         }
         commands.MapGet("/pollcurrentpositionrequesttobackendservice/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Poll position", assetGuid));
         commands.MapGet("/Pollcurrentpowertestrequesttobackendservice/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Poll power", assetGuid));
-        // IDP terminals (providers 1 and 4) answer a reset with the result; the others with its text only.
-        commands.MapGet("/resetSecurityAlert/{assetGuid}", (HttpContext http, Guid assetGuid) =>
-            Command(http, "Reset SSAS", assetGuid, data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal?.TerminalServiceProvider is 1 or 4));
+        commands.MapGet("/resetSecurityAlert/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Reset SSAS", assetGuid, isReset: true));
         commands.MapGet("/getForwardMessageStatus/{assetGuid}/{forwardMessageId}", (int forwardMessageId, Guid assetGuid) =>
             data.Commands.TryGetValue(forwardMessageId, out var sent) && sent.AssetGuid == assetGuid ? Results.Json("RECEIVED") : Results.NotFound());
 

@@ -94,6 +94,37 @@ public class MapTests(AppFixture fixture)
             (again.FindByName<DatePicker>("fromDateTimePicker").Date, again.FindByName<DatePicker>("toDateTimePicker").Date));
     }
 
+    [Fact]
+    public async Task TheMapOfAnAssetFillsTheSheetWhoseActionsOpenTheCommandPagesAndHome()
+    {
+        var (list, _) = await fixture.AssetList("customer", "Customer#2026", "Assets");
+        var asset = (AssetDetailViewModel)(await Choose(list, "Sea Breeze")).BindingContext;
+        await Until(() => asset.SelectedAsset != null);
+        int skip = AndroidDevice.ScreenLog.Count;
+        await OnUi(() => asset.BtnMapClickedCommand.ExecuteAsync(null));
+        var map = (MapView)await OnUi(() => Task.FromResult(CurrentPage));
+        var call = await MapCall("initailizeMap(", skip);
+        Assert.EndsWith(", 2)", call);
+        Assert.Equal("Sea Breeze", map.FindByName<SearchBar>("assetSearchBar").Text);
+
+        foreach (var (action, question, opens) in new[] { ("PollPositionView_Tapped", "Poll Position", "PollCurrentPositionView"),
+            ("PollPowerView_Tapped", "Poll Power Status", "PollPowerStatusView"), ("ResetSsasView_Tapped", "Reset SSAS", "SsasView") })
+        {
+            await Until(() => CurrentPage == map && Sheet(map).IsShowing && ((MapViewBottomSheetViewModel)Sheet(map).BindingContext).BottomViewPositonList.Count == 5);
+            skip = AndroidDevice.ScreenLog.Count;
+            AndroidDevice.Answer("Yes");
+            await Tap(Sheet(map), action);
+            await Shown($"[alert] Please confirm!: Do you want to {question}. [Yes / No]", skip);
+            await Until(() => CurrentPage.GetType().Name == opens);
+            await Back();
+        }
+        await Until(() => CurrentPage == map && Sheet(map).IsShowing);
+        await Tap(Sheet(map), "GotoHomeView_Tapped");
+        await Until(() => CurrentPage is HomeView);
+    }
+
+    static MapViewBottomSheet Sheet(MapView map) => (MapViewBottomSheet)typeof(MapView).GetField("bottomSheet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(map);
+
     /// <summary>Opens a Fleet command entry for the asset, confirms the command and gives the status it ends on.</summary>
     async Task<string> Command(string entry, string assetName, string handler, string status)
     {

@@ -74,7 +74,6 @@ public partial class MapView : ContentPage
 
         if (_asset != null && _asset.AssetGuid != Guid.Empty)
         {
-            loadPositions(numberOfPosition);
             assetSearchBar.Text = _asset.AssetName;
             if (_asset.AssetName.IsNullOrEmpty())
                 selectedAssetFilterStack.IsVisible = false;
@@ -94,7 +93,11 @@ public partial class MapView : ContentPage
 
         await bottomSheet.ShowAsync();
         getAllAssets();
-        if (reportType == 1)
+        // The loads set Page.IsBusy, which MAUI 10 accepts only once the page is on its window,
+        // so they start after the sheet has shown.
+        if (_asset != null && _asset.AssetGuid != Guid.Empty)
+            loadPositions(numberOfPosition);
+        else
             getAllAssetsPosition();
 
         base.OnAppearing();

@@ -34,6 +34,7 @@ public class AppFixture : IAsyncLifetime
         Server = TrackingServerHost.Create();
         await Server.StartAsync();
         Environment.SetEnvironmentVariable("BRIDALIA_API_URL", Server.Urls.First());
+        Environment.SetEnvironmentVariable("BRIDALIA_STORE_URL", Server.Urls.First() + "/store/apps/details?id=com.example.androidfmt");
     }
 
     public async Task DisposeAsync() => await Server.StopAsync();
@@ -42,7 +43,7 @@ public class AppFixture : IAsyncLifetime
     /// Ends the running app as Android ends its process (its services stop, its memory is gone),
     /// optionally wipes the device's app data, then starts the app again.
     /// </summary>
-    public async Task<int> StartApp(bool freshDevice)
+    public async Task<int> StartApp(bool freshDevice, bool afterBoot = false)
     {
         // Pages load their lists a second after they show (AssetListView); let that finish first.
         await Task.Delay(1500);
@@ -61,7 +62,7 @@ public class AppFixture : IAsyncLifetime
             SQLite.SQLiteAsyncConnection.ResetPool();
         }
         int skip = AndroidDevice.ScreenLog.Count;
-        await Launcher.AppLauncher.StartAsync(DeviceFolder);
+        await Launcher.AppLauncher.StartAsync(DeviceFolder, afterBoot);
         return skip;
     }
 
@@ -103,12 +104,16 @@ public class AppFixture : IAsyncLifetime
     public void ResetServerData()
     {
         var seed = TrackingData.Load(Path.Combine(AppContext.BaseDirectory, "seed.json")).Seed;
-        foreach (var list in typeof(SeedData).GetProperties())
+        foreach (var part in typeof(SeedData).GetProperties())
         {
-            var lists = ((System.Collections.IList)list.GetValue(Data.Seed), (System.Collections.IList)list.GetValue(seed));
-            lists.Item1.Clear();
-            foreach (var item in lists.Item2)
-                lists.Item1.Add(item);
+            if (part.GetValue(Data.Seed) is not System.Collections.IList list)
+            {
+                part.SetValue(Data.Seed, part.GetValue(seed));
+                continue;
+            }
+            list.Clear();
+            foreach (var item in (System.Collections.IList)part.GetValue(seed))
+                list.Add(item);
         }
     }
 
@@ -145,6 +150,14 @@ public class AppFixture : IAsyncLifetime
 
     /// <summary>Waits until the condition holds, checked on the UI thread.</summary>
     public static Task Until(Func<bool> condition) => AndroidDevice.WaitForScreen(_ => OnUi(() => Task.FromResult(condition())).Result, 0);
+
+    /// <summary>Waits until the check, which may read the device's storage, holds.</summary>
+    public static async Task Eventually(Func<Task<bool>> check)
+    {
+        for (var until = DateTime.UtcNow.AddSeconds(20); !await check(); await Task.Delay(100))
+            if (DateTime.UtcNow > until)
+                throw new TimeoutException("The device never reached the expected state.");
+    }
 
     public static Task<string> PageShown() => OnUi(() => Task.FromResult(CurrentPage.GetType().Name));
 

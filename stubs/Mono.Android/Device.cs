@@ -91,20 +91,31 @@ public static class AndroidDevice
     public static Task RunOnUiThread(Action work) => RunOnUiThread(() => { work(); return Task.CompletedTask; });
 
     /// <summary>
-    /// Does Android's part of an app start: creates the application and calls its OnCreate, then
-    /// creates the main activity and calls its OnCreate, which creates the app's window.
+    /// Does Android's part of an app start: creates the application and calls its OnCreate, after a
+    /// boot delivers the boot broadcast to the app's receivers, then creates the main activity and
+    /// calls its OnCreate, which creates the app's window.
     /// </summary>
-    public static Task<TActivity> Launch<TApplication, TActivity>()
+    public static Task<TActivity> Launch<TApplication, TActivity>(bool afterBoot = false)
         where TApplication : Microsoft.Maui.MauiApplication
         where TActivity : Microsoft.Maui.MauiAppCompatActivity, new()
         => RunOnUiThread(() =>
         {
             var application = (TApplication)Activator.CreateInstance(typeof(TApplication), IntPtr.Zero, JniHandleOwnership.DoNotTransfer)!;
             application.OnCreate();
+            if (afterBoot)
+                Broadcast(application, Android.Content.Intent.ActionBootCompleted);
             var activity = new TActivity { Intent = new Android.Content.Intent { Action = "android.intent.action.MAIN" } };
             activity.OnCreate(null);
             return Task.FromResult(activity);
         });
+
+    /// <summary>Delivers a system broadcast to each receiver of the app whose IntentFilter names its action.</summary>
+    static void Broadcast(Android.Content.Context application, string action)
+    {
+        foreach (var receiver in application.GetType().Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Android.Content.BroadcastReceiver))
+            && t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>().Any(f => f.Actions.Contains(action))))
+            ((Android.Content.BroadcastReceiver)Activator.CreateInstance(receiver, nonPublic: true)!).OnReceive(application, new Android.Content.Intent { Action = action });
+    }
 
     /// <summary>The next alert is answered with these buttons, in order.</summary>
     public static void Answer(params string[] buttons)

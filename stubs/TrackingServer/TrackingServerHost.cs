@@ -47,6 +47,13 @@ public class SeedPosition : AssetPositionMessage
     public string WindSpeedInMilesPerHour { get; set; } = string.Empty;
 }
 
+/// <summary>A notification the server has for one user.</summary>
+public class SeedNotification
+{
+    public string User { get; set; } = string.Empty;
+    public MobileBridaliaNotification Notification { get; set; } = new();
+}
+
 public class SeedData
 {
     public List<SeedUser> Users { get; set; } = new();
@@ -56,6 +63,9 @@ public class SeedData
     public List<NotificationReportFormatEntity> ReportFormats { get; set; } = new();
     public List<NotificationSettingModel> NotificationSettings { get; set; } = new();
     public List<SeedPosition> Positions { get; set; } = new();
+    public List<SeedNotification> Notifications { get; set; } = new();
+    /// <summary>The app version the store page offers.</summary>
+    public string StoreVersion { get; set; } = string.Empty;
 }
 
 /// <summary>An e-mail the server would send.</summary>
@@ -196,7 +206,7 @@ public static class TrackingServerHost
         app.Use(async (http, next) =>
         {
             data.Requests.Enqueue($"{http.Request.Method} {http.Request.Path}");
-            if (!http.Request.Path.StartsWithSegments("/api/oAuth/Token") && data.UserOf(http) is null)
+            if (!http.Request.Path.StartsWithSegments("/api/oAuth/Token") && !http.Request.Path.StartsWithSegments("/store") && data.UserOf(http) is null)
             {
                 http.Response.StatusCode = StatusCodes.Status401Unauthorized;
                 return;
@@ -401,6 +411,17 @@ public static class TrackingServerHost
         commands.MapGet("/resetSecurityAlert/{assetGuid}", (HttpContext http, Guid assetGuid) => Command(http, "Reset SSAS", assetGuid, isReset: true));
         commands.MapGet("/getForwardMessageStatus/{assetGuid}/{forwardMessageId}", (int forwardMessageId, Guid assetGuid) =>
             data.Commands.TryGetValue(forwardMessageId, out var sent) && sent.AssetGuid == assetGuid ? Results.Json("RECEIVED") : Results.NotFound());
+
+        // The signed-in user's notifications after the given index, oldest first.
+        app.MapGet("/api/mobile/v1/mobilenotification/GetLastedBridaliaNotifications/{userName}/{after}/", (HttpContext http, string userName, int after) =>
+            string.Equals(data.UserOf(http)!.Profile.LoginID, userName, StringComparison.OrdinalIgnoreCase)
+                ? Results.Json(data.Seed.Notifications.Where(n => n.User == userName && n.Notification.MobileAppNotificationIndex > after)
+                    .Select(n => n.Notification).OrderBy(n => n.MobileAppNotificationIndex).ToList())
+                : Results.StatusCode(StatusCodes.Status403Forbidden));
+
+        // The app's page in the store, as the update check reads it: the version sits in [["x.y.z"]].
+        app.MapGet("/store/apps/details", () => Results.Content(
+            $"<html><body><script>var version = [[\"{data.Seed.StoreVersion}\"]];</script></body></html>", "text/html"));
 
         var billing = app.MapGroup("/api/mobile/v1/billingmobapp");
         // An empty guid asks for the signed-in user's own month.

@@ -18,7 +18,7 @@ namespace GalvoZo.ViewModel
         [ObservableProperty]
         bool autoDeleteNotificationsAfterNumberOfDaysPicker = false;
 
-          readonly string _appUrl = "https://play.google.com/store/apps/details?id=com.lanteren.androidfmt";
+          readonly string _appUrl = Environment.GetEnvironmentVariable("BRIDALIA_STORE_URL") ?? "https://play.google.com/store/apps/details?id=com.lanteren.androidfmt";
 
 
         public SettingsViewModel()

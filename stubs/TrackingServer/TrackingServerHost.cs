@@ -113,6 +113,9 @@ public class TrackingData
         return Seed.Assets.Where(a => logins.Contains(a.Owner));
     }
 
+    /// <summary>The user, or one below them, with that guid.</summary>
+    public SeedUser? UserUnder(SeedUser user, Guid userGuid) => UsersUnder(user).FirstOrDefault(u => u.Profile.UserGuid == userGuid);
+
     public SeedAsset? AssetOf(SeedUser user, Guid assetGuid) => AssetsOf(user).FirstOrDefault(a => a.Asset.AssetGuid == assetGuid);
 
     /// <summary>The asset's positions, newest first.</summary>
@@ -238,6 +241,24 @@ public static class TrackingServerHost
         var users = app.MapGroup("/api/mobile/v2/usermobappv2");
         users.MapGet("/getbillablecompanyprofile/", (HttpContext http) => data.UserOf(http)!.Profile);
         users.MapGet("/getloggedinuserroles/", (HttpContext http) => data.UserOf(http)!.Roles);
+        // The users below the signed-in one, by list type: 5 customers, 6 resellers, 7 all that can be sold units.
+        users.MapGet("/getbillableusers/{listType}/", (HttpContext http, BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp listType) =>
+            data.UsersUnder(data.UserOf(http)!).Skip(1).Where(u => listType switch
+            {
+                BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.CustomersOrAccountManagerTeam => u.Roles.Contains(BridaliaUserRole.Customer),
+                BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.ResellerOrOperatorTeam => u.Roles.Contains(BridaliaUserRole.Reseller),
+                BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.AssetOwnerAndPoolManager => true,
+                _ => false,
+            }).Select(u => new BridaliaBillingUserProfileBase
+            {
+                UserGuid = u.Profile.UserGuid, UserName = u.Profile.LoginID, CompanyName = u.Billing.CompanyName,
+                CustomerNameAndCompany = $"{u.Profile.FirstName} {u.Profile.LastName} ({u.Billing.CompanyName})",
+                BillingAccountTypeIndex = u.Billing.BridaliaBillingAccountTypeIndex,
+            }).ToList());
+        users.MapGet("/getbillableuserdetail/{userGuid}", (HttpContext http, Guid userGuid) =>
+            data.UserUnder(data.UserOf(http)!, userGuid) is { } user ? Results.Json(user.Profile) : Results.NotFound());
+        users.MapGet("/getuserbillingprofile/{userGuid}", (HttpContext http, Guid userGuid) =>
+            data.UserUnder(data.UserOf(http)!, userGuid) is { } user ? Results.Json<BillingProfile>(user.Billing) : Results.NotFound());
         users.MapGet("/sendloggedinconfirmationemail/{user}/{platform}/{version}/", (HttpContext http, string user, string platform, string version, ILogger<TrackingData> log) =>
         {
             var profile = data.UserOf(http)!.Profile;
@@ -428,8 +449,25 @@ public static class TrackingServerHost
         billing.MapGet("/getclosingmonthbalancedetails/{userGuid}", (HttpContext http, Guid userGuid) =>
         {
             var me = data.UserOf(http)!;
-            var user = userGuid == Guid.Empty ? me : data.UsersUnder(me).FirstOrDefault(u => u.Profile.UserGuid == userGuid);
+            var user = userGuid == Guid.Empty ? me : data.UserUnder(me, userGuid);
             return user is null ? Results.NotFound() : Results.Json(data.ClosingMonth(user));
+        });
+        billing.MapGet("/getbillalbeusercurrentfmtunitsbalance/{userGuid}", (HttpContext http, Guid userGuid) =>
+            data.UserUnder(data.UserOf(http)!, userGuid) is { } user ? Results.Json(data.ClosingMonth(user).CurrentBalance) : Results.NotFound());
+        // Moves units from the signed-in user's balance to the user's: the buyer's purchase, the seller's units sold.
+        billing.MapGet("/sellfmtairtimeunits/{userGuid}/{units}", (HttpContext http, Guid userGuid, int units) =>
+        {
+            var me = data.UserOf(http)!;
+            var buyer = data.UsersUnder(me).Skip(1).FirstOrDefault(u => u.Profile.UserGuid == userGuid);
+            decimal balance = data.ClosingMonth(me).CurrentBalance;
+            string? refusal = buyer is null ? "Selected user not found."
+                : units <= 0 ? "The number of units must be above zero."
+                : units > balance ? $"Not enough units: your balance is {balance} units." : null;
+            if (refusal is not null)
+                return Results.BadRequest(new ForwardMessageActionResult { ErrorMessage = refusal });
+            buyer!.Balance.Purchases.Add(new($"Units purchased from {me.Profile.LoginID}", units));
+            me.Balance.UsageTillDate += units;
+            return Results.Json(new ForwardMessageActionResult { ForwardMessageID = 1, OperationResult = $"{units} units sold to {buyer.Profile.LoginID}." });
         });
 
         return app;

@@ -64,6 +64,7 @@ public class SeedData
     public List<NotificationSettingModel> NotificationSettings { get; set; } = new();
     public List<SeedPosition> Positions { get; set; } = new();
     public List<SeedNotification> Notifications { get; set; } = new();
+    public List<BridaliaInternetVmailSettingEntity> Vmails { get; set; } = new();
     /// <summary>The app version the store page offers.</summary>
     public string StoreVersion { get; set; } = string.Empty;
 }
@@ -443,6 +444,17 @@ public static class TrackingServerHost
         // The app's page in the store, as the update check reads it: the version sits in [["x.y.z"]].
         app.MapGet("/store/apps/details", () => Results.Content(
             $"<html><body><script>var version = [[\"{data.Seed.StoreVersion}\"]];</script></body></html>", "text/html"));
+
+        // The V-mail addresses of the user's assets.
+        var vmails = app.MapGroup("/api/mobile/v1/internetvmailmobapp");
+        IEnumerable<BridaliaInternetVmailSettingEntity> VmailsOf(HttpContext http)
+            => data.Seed.Vmails.Where(v => data.AssetOf(data.UserOf(http)!, v.AssetGuid ?? Guid.Empty) != null);
+        vmails.MapGet("/getAllInternetVmailAddresses/", (HttpContext http) => VmailsOf(http).Select(v => new BridaliaInternetVmailAddress
+        {
+            AssetName = v.AssetName, AssetIndex = v.AssetIndex, InternetEmailAddress = v.InternetEmailAddress, VesselInternetEMailAddressIndex = v.VesselInternetEMailAddressIndex,
+        }).ToList());
+        vmails.MapGet("/internetvmailaddresssettings/{assetIndex}/{vmailIndex}/", (HttpContext http, int assetIndex, int vmailIndex) =>
+            VmailsOf(http).FirstOrDefault(v => v.AssetIndex == assetIndex && v.VesselInternetEMailAddressIndex == vmailIndex) is { } vmail ? Results.Json(vmail) : Results.NotFound());
 
         var billing = app.MapGroup("/api/mobile/v1/billingmobapp");
         // An empty guid asks for the signed-in user's own month.

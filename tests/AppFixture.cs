@@ -47,10 +47,11 @@ public class AppFixture : IAsyncLifetime
     {
         // Pages load their lists a second after they show (AssetListView); let that finish first.
         await Task.Delay(1500);
-        await AndroidDevice.RunOnUiThread(() =>
+        await OnUi(() =>
         {
             foreach (var service in Context.RunningServices)
                 service.StopService(new Intent(service, service.GetType()));
+            return Task.CompletedTask;
         });
         AndroidServiceManager.IsRunning = false;
         App.LoggedInUser = null;
@@ -62,7 +63,7 @@ public class AppFixture : IAsyncLifetime
             SQLite.SQLiteAsyncConnection.ResetPool();
         }
         int skip = AndroidDevice.ScreenLog.Count;
-        await Launcher.AppLauncher.StartAsync(DeviceFolder, afterBoot);
+        await Launcher.AppLauncher.StartAsync(DeviceFolder, afterBoot).WaitAsync(TimeSpan.FromMinutes(1));
         return skip;
     }
 
@@ -165,9 +166,10 @@ public class AppFixture : IAsyncLifetime
 
     public static IEnumerable<string> Texts(Element page) => page.GetVisualTreeDescendants().OfType<Label>().Where(l => l.IsVisible).Select(l => l.Text);
 
-    public static Task<T> OnUi<T>(Func<Task<T>> work) => AndroidDevice.RunOnUiThread(work);
+    /// <summary>Runs work on the UI thread; a screen stuck for a minute fails the test instead of hanging the run.</summary>
+    public static Task<T> OnUi<T>(Func<Task<T>> work) => AndroidDevice.RunOnUiThread(work).WaitAsync(TimeSpan.FromMinutes(1));
 
-    public static Task OnUi(Func<Task> work) => AndroidDevice.RunOnUiThread(work);
+    public static Task OnUi(Func<Task> work) => AndroidDevice.RunOnUiThread(work).WaitAsync(TimeSpan.FromMinutes(1));
 
     /// <summary>Taps the view whose tap gesture runs the named handler, as a finger on the screen does.</summary>
     public static Task Tap(Element root, string handler) => OnUi(() =>

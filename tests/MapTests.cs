@@ -165,10 +165,14 @@ public class MapTests(AppFixture fixture)
         Assert.Contains(fixture.Data.Commands.Values, c => c.Command == "Poll power");
     }
 
-    [Fact]
-    public async Task ResetSsasIsSentToTheTerminal()
+    [Theory]
+    [InlineData("Northern Light", "Security alert reset Completed!", true)]
+    [InlineData("Harbour Tug", "Selected satellite terminal does not support Reset SSAS Command.", false)]
+    public async Task ResetSsasIsSentAndAThurayaStatusIsFollowedUntilReceived(string assetName, string shown, bool followed)
     {
-        Assert.Equal("Selected satellite terminal does not support Reset SSAS Command.", await Command("SSAS", "Harbour Tug", "onclickedResetSsas", "showResultOfResetRequest"));
-        Assert.Contains(fixture.Data.Commands.Values, c => c.Command == "Reset SSAS");
+        int asked = fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus")), resets = fixture.Data.Commands.Values.Count(c => c.Command == "Reset SSAS");
+        Assert.Equal(shown, await Command("SSAS", assetName, "onclickedResetSsas", "showResultOfResetRequest"));
+        Assert.Equal(resets + 1, fixture.Data.Commands.Values.Count(c => c.Command == "Reset SSAS"));
+        Assert.Equal(followed, fixture.Data.Requests.Count(r => r.Contains("getForwardMessageStatus")) > asked);
     }
 }

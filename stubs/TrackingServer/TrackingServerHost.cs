@@ -417,14 +417,14 @@ public static class TrackingServerHost
 
         // Terminal commands: a plain stand-in for the terminals, which have received each recorded command.
         var commands = app.MapGroup("/api/tracking");
-        // A reset of a terminal that isn't IDP (providers 1 and 4) is answered with its text only.
+        // A reset of a terminal that isn't Inmarsat or Thuraya (providers 2 and 6) is answered with its text only.
         IResult Command(HttpContext http, string command, Guid assetGuid, bool isReset = false)
         {
             var terminal = data.AssetOf(data.UserOf(http)!, assetGuid)?.Terminal;
             if (terminal?.BridaliaActivationCode != 1)
                 return Results.BadRequest(new PollForwardMessageActionResult { AssetGuid = assetGuid, ErrorMessage = "Selected Asset is not Active.", Message = "Selected Asset is not Active." });
             int id = data.SendCommand(command, assetGuid);
-            return !isReset || terminal.TerminalServiceProvider is 1 or 4
+            return !isReset || terminal.TerminalServiceProvider is 2 or 6
                 ? Results.Json(new PollForwardMessageActionResult { OperationResult = "Successfull", ForwardMessageID = id, AssetGuid = assetGuid, ModileID = terminal.MobileID, TerminalServiceProvider = terminal.TerminalServiceProvider, Message = $"{command} sent to {terminal.MobileID}." })
                 : Results.Json("Successfull");
         }

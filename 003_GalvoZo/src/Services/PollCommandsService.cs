@@ -140,13 +140,13 @@ public class PollCommandsService
                 {
                     if (apiResponse.StatusCode == HttpStatusCode.OK)
                     {
-                        // Providers 1 and 4 reply with a full result object; all others reply with
-                        // a bare JSON string that only fills OperationResult.
-                        if (serviceProviders == 1 || serviceProviders == 4) //cobham
+                        // Providers 2 and 6 (Inmarsat, Thuraya) reply with a full result object; all
+                        // others reply with a bare JSON string that only fills OperationResult.
+                        if (serviceProviders == 2 || serviceProviders == 6) //Inmarsat, Thuraya
                         {
                             result = JsonConvert.DeserializeObject<ForwardMessageActionResult>(response);
                         }
-                        else //Inmarsat
+                        else //others
                         {
                             result.OperationResult = JsonConvert.DeserializeObject<string>(response);
                         }

@@ -36,6 +36,12 @@ public class LoggerStandardTests
         using (var logger = new WebLogger())
             logger.LogInformation("WebLoggerTest", id);
         Assert.Contains("Information  WebLoggerTest   " + id, File.ReadAllText(LogFile("Information")));
+
+        // Threads logging at once lose no line and write none twice.
+        Parallel.For(0, 5000, n => new WebLogger().LogInformation("WebLoggerTest", id + " #" + n));
+        var lines = File.ReadLines(LogFile("Information")).Where(line => line.Contains(id + " #")).ToList();
+        Assert.Equal(5000, lines.Count);
+        Assert.Equal(5000, lines.Distinct().Count());
     }
 
     [Fact]

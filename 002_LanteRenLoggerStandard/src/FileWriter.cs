@@ -10,6 +10,7 @@ namespace LanteRen.LoggerStandard
     {
         private static FileWriter instance;
         private static List<LogEntry> bufferOfLines = new List<LogEntry>();
+        private static readonly object bufferLock = new object();
         private FileWriter()
         {
         }
@@ -28,12 +29,16 @@ namespace LanteRen.LoggerStandard
         }
 
         /// <summary>
-        /// No lock is taken here, so concurrent callers share the static list unprotected.
+        /// The lock is held while the line is written, so concurrent callers take turns on the
+        /// static list and the files.
         /// </summary>
         public void PushMessage(LogEntry lineToWrite)
         {
-            bufferOfLines.Add(lineToWrite);
-            writeToFile();
+            lock (bufferLock)
+            {
+                bufferOfLines.Add(lineToWrite);
+                writeToFile();
+            }
         }
 
         private static void writeToFile()

@@ -26,9 +26,10 @@ using System.IO;namespace LanteRen.LoggerStandard
             var filePath = Helper.GetLogFolderPath + Path.DirectorySeparatorChar + fileName;
             try
             {
-                // The field holds the shared writer only for this call and is cleared in finally.
-                fileWriter = FileWriter.GetInstance();
-                fileWriter.PushMessage(new LogEntry(filePath, message));
+                // The field holds the shared writer only for this call and is cleared in finally;
+                // the push goes through a local, so another thread's finally cannot clear it first.
+                FileWriter writer = fileWriter = FileWriter.GetInstance();
+                writer.PushMessage(new LogEntry(filePath, message));
                 return;
             }
             catch

@@ -160,6 +160,29 @@ public class AppFixture : IAsyncLifetime
                 throw new TimeoutException("The device never reached the expected state.");
     }
 
+    /// <summary>
+    /// Runs work while the app's server address (or the store's) is one where nothing answers:
+    /// refused at once, or, held open, connections taken and left unanswered until the work is done.
+    /// </summary>
+    public static async Task WithoutServer(Func<Task> work, bool holdOpen = false, string setting = "BRIDALIA_API_URL")
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        string server = Environment.GetEnvironmentVariable(setting);
+        Environment.SetEnvironmentVariable(setting, "http://" + listener.LocalEndpoint);
+        if (!holdOpen)
+            listener.Stop();
+        try
+        {
+            await work();
+        }
+        finally
+        {
+            listener.Stop();
+            Environment.SetEnvironmentVariable(setting, server);
+        }
+    }
+
     public static Task<string> PageShown() => OnUi(() => Task.FromResult(CurrentPage.GetType().Name));
 
     public static Task Back() => OnUi(() => Shell.Current.Navigation.PopAsync());

@@ -22,7 +22,12 @@ public class AssetTests(AppFixture fixture)
     [Fact]
     public async Task AssetsAreListedSearchedAndOpenTheirAssetAndTerminalTabs()
     {
-        var (page, list) = await fixture.AssetList("customer", "Customer#2026", "Assets");
+        var (_, home, _) = await fixture.Home("customer", "Customer#2026");
+        var list = (AssetListViewModel)home.LoggedInUserControlsList.SelectMany(g => g).Single(c => c.ControlName == "Assets").ControlRouteUrl.BindingContext;
+        var offUiThread = new List<string>();
+        list.PropertyChanged += (_, e) => { if (!AndroidDevice.IsUiThread) offUiThread.Add(e.PropertyName); };
+        var page = (AssetListView)await OpenEntry(home, "Assets");
+        await Until(() => list.AssetList?.Count > 0);
         Assert.Equal(new[] { "Sea Breeze", "Ocean Star", "Little Dinghy" }, list.AssetList.Select(a => a.AssetName));
         Assert.Equal("3 results", list.CountLabel);
 
@@ -35,6 +40,9 @@ public class AssetTests(AppFixture fixture)
         await OnUi(() => { page.FindByName<SearchBar>("searchBar").Text = "sea"; return Task.CompletedTask; });
         await OnUi(() => { page.FindByName<SearchBar>("searchBar").Text = ""; return Task.CompletedTask; });
         Assert.Equal(3, list.AssetList.Count);
+        await OnUi(() => list.RefreshGetAssetsCommand.ExecuteAsync(null));
+        Assert.Equal(3, list.AssetList.Count);
+        Assert.Empty(offUiThread);
 
         var detail = await Choose(page, "Sea Breeze");
         var asset = (AssetDetailViewModel)detail.BindingContext;
@@ -53,6 +61,22 @@ public class AssetTests(AppFixture fixture)
         await Until(() => ((AssetDetailViewModel)detail.BindingContext).SelectedAsset != null);
         await Click(detail, "btnTerminalDetail");
         Assert.Contains("Tracking is not added to this asset.", Texts(detail));
+    }
+
+    [Fact]
+    public async Task AnAssetThatCannotLoadShowsTheErrorAndItsNotificationSettingWaitsForIt()
+    {
+        var (page, _) = await fixture.AssetList("customer", "Customer#2026", "Assets");
+        int skip = AndroidDevice.ScreenLog.Count;
+        AssetDetailViewModel asset = null;
+        await WithoutServer(async () =>
+        {
+            asset = (AssetDetailViewModel)(await Choose(page, "Sea Breeze")).BindingContext;
+            await Shown("[alert] Error: Please check your internet connection and try again. [OK]", skip);
+        });
+        await Until(() => !asset.IsBusy);
+        await OnUi(() => asset.NotificationSettingCommand.ExecuteAsync(null));
+        Assert.IsType<AssetDetailView>(await OnUi(() => Task.FromResult(CurrentPage)));
     }
 
     [Theory]

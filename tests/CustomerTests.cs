@@ -66,7 +66,13 @@ public class CustomerTests(AppFixture fixture)
         await Back();
 
         var (resellers, _) = await Users(home, "Resellers");
-        var summary = await Summary((CustomerDetailView)await Choose(resellers, "harbourresale"));
+        var reseller = (CustomerDetailView)await Choose(resellers, "harbourresale");
+        var resellerVm = (CustomerDetailViewModel)reseller.BindingContext;
+        await Until(() => resellerVm.SelectedCustomer?.LoginID == "harbourresale" && resellerVm.UserProfile.CompanyName != null);
+        await OnUi(() => { ((IButtonController)reseller.FindByName<Button>("btnBillingProfile")).SendClicked(); return Task.CompletedTask; });
+        Assert.Contains("Address Line 1", Texts(reseller));
+        Assert.DoesNotContain("Account Manager", Texts(reseller));
+        var summary = await Summary(reseller);
         Assert.Equal((120m, 0m, 100m, 20m), (summary.BillingDetail.LastMonthBalance, summary.BillingDetail.TotalCreditPurchasedOrEarned, summary.BillingDetail.UsageTillDate, summary.BillingDetail.CurrentBalance));
         Assert.Equal(("red", "Units Sold till Date"), (summary.TextColorPerWarning, summary.UnitsSoldOrUsageLableTitle));
         Assert.StartsWith("Warning: the balance of 20 units is below the critical limit of 30 units.", summary.BillingDetail.SumaryMessage);

@@ -34,6 +34,17 @@ public class HomeTests(AppFixture fixture)
     }
 
     [Fact]
+    public async Task AnEmptyFirstNameGivesNoInitialAndHomeStillCountsAndBuildsTheMenu()
+    {
+        fixture.ResetServerData();
+        fixture.Data.Seed.Users.Single(u => u.Profile.LoginID == "customer").Profile.FirstName = "";
+        await SignIn(await fixture.LoginPage(freshDevice: true), "customer", "Customer#2026");
+        var home = (HomeViewModel)(await OnUi(() => Task.FromResult(CurrentPage))).BindingContext;
+        await Until(() => !home.IsBusy && home.LoggedInUserControlsList.Count > 0);
+        Assert.Equal(("C", "1 Activated Assets"), (home.NameInitials, home.ActivatedAssets));
+    }
+
+    [Fact]
     public async Task EveryHomeEntryAndButtonOpensItsPage()
     {
         var (page, home, _) = await fixture.Home("reseller", "Reseller#2026");

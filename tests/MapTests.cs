@@ -45,13 +45,16 @@ public class MapTests(AppFixture fixture)
     [Fact]
     public async Task PickingAnAssetShowsItsPositionsAndAMarkersWeather()
     {
-        var (map, _) = await Map("customer", "Customer#2026");
+        var (map, start) = await Map("customer", "Customer#2026");
+        fixture.Data.Seed.Positions.Single(p => p.ReturnMessageIndex == 1006).MessageUTC = new DateTime(2026, 12, 13, 14, 30, 0);
         await Until(() => map.FindByName<ListView>("assetSearchResults").ItemsSource != null);
+        await MapCall("initailizeMap(", start);
         int skip = AndroidDevice.ScreenLog.Count;
         await Pick(map, "sea", "Sea Breeze");
 
         var call = await MapCall("initailizeMap(", skip);
         Assert.EndsWith(", 2)", call);
+        Assert.Contains("\"StrMessageUTC\":\"13-Dec-26 14:30\"", call);
         Assert.Equal(5, call.Split("\"ReturnMessageIndex\"").Length - 1);
         Assert.Contains("\"ReturnMessageIndex\":1006", call);
         Assert.DoesNotContain("\"ReturnMessageIndex\":1001", call);
@@ -163,6 +166,19 @@ public class MapTests(AppFixture fixture)
     {
         Assert.Equal("Poll Power has been sent Successfully!", await Command("Poll Power", "Harbour Tug", "onClickPollCurrentPowerStatus", "pollPositionStatusLable"));
         Assert.Contains(fixture.Data.Commands.Values, c => c.Command == "Poll power");
+    }
+
+    [Fact]
+    public async Task AnsweringNoToResetSsasSendsNothingAndLeavesNoSpinner()
+    {
+        var (list, _) = await fixture.AssetList("admin", "Admin#2026", "SSAS");
+        var page = (SsasView)await Choose(list, "Northern Light");
+        int skip = AndroidDevice.ScreenLog.Count, commands = fixture.Data.Commands.Count;
+        AndroidDevice.Answer("No");
+        await Tap(page, "onclickedResetSsas");
+        await Shown("[alert] answered No", skip);
+        Assert.False(page.IsProgressBarLoading);
+        Assert.Equal(commands, fixture.Data.Commands.Count);
     }
 
     [Theory]

@@ -44,14 +44,23 @@ public class NotificationTests(AppFixture fixture)
     [Fact]
     public async Task TheServiceStoresAndShowsNewNotificationsAndMovesTheCursor()
     {
+        LocalNotificationCenter.Current.ClearAll();
         await CustomerWithNotifications();
         Assert.Equal(new[] { "Power Failure", "Terminal Deactivated", "Position Report" }, (await Stored()).Select(n => n.MessageType));
+
+        // The service is given its next start command when its next poll is due, not at once.
+        var service = Android.Content.Context.RunningServices.OfType<BridaliaForgroundService>().Single();
+        var startCommands = typeof(Service).GetField("StartCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        int sent = (int)startCommands.GetValue(service);
+        await Task.Delay(2500);
+        Assert.Equal(sent, (int)startCommands.GetValue(service));
 
         OnServer(5, "Speed Alert", "Sea Breeze is faster than 20 knots.");
         int skip = await fixture.StartApp(freshDevice: false);
         await Shown("[notification] Speed Alert: Sea Breeze is faster than 20 knots.", skip);
         await Eventually(async () => (await Stored()).Count == 4 && await Cursor() == 5);
         Assert.Contains(fixture.Data.Requests, r => r.EndsWith("/GetLastedBridaliaNotifications/customer/3/"));
+        Assert.Equal(new[] { "3 new notifications availabe.", "Speed Alert" }, ((LocalNotificationService)LocalNotificationCenter.Current).DeliveredNotifications.Select(n => n.Title));
     }
 
     [Fact]
@@ -60,6 +69,7 @@ public class NotificationTests(AppFixture fixture)
         int skip = await fixture.StartApp(freshDevice: true, afterBoot: true);
         await Shown("[toast] Boot completed event received", skip);
         await Shown("[service] BridaliaForgroundService started in the foreground", skip);
+        await Shown("[service] BridaliaForgroundService in the foreground: BRIDALIA Background Service Channel", skip);
         await Shown("[notification] Notification: New Updated...", skip);
         await Shown("[page] LoginView", skip);
     }
@@ -103,6 +113,34 @@ public class NotificationTests(AppFixture fixture)
         skip = AndroidDevice.ScreenLog.Count;
         await OnUi(() => settings.CheckForUpdatesCommand.ExecuteAsync(null));
         await Shown("[toast] App is upto date", skip);
+
+        skip = AndroidDevice.ScreenLog.Count;
+        await WithoutServer(() => OnUi(() => new SettingsViewModel().CheckForUpdatesCommand.ExecuteAsync(null)), setting: "BRIDALIA_STORE_URL");
+        await AndroidDevice.WaitForScreen(l => l.StartsWith("[alert] Error: "), skip);
+    }
+
+    [Fact]
+    public async Task AnInboxThatWasLeftNoLongerReloadsOnNotifications()
+    {
+        var home = await CustomerWithNotifications();
+        var left = new List<NotificationsViewModel>();
+        for (int i = 0; i < 2; i++)
+        {
+            await Tap(home, "btnNotifications_Pressed");
+            await Until(() => CurrentPage is NotificationsView);
+            left.Add((NotificationsViewModel)(await OnUi(() => Task.FromResult(CurrentPage))).BindingContext);
+            await Back();
+        }
+        await Until(() => !left[0].IsBusy);
+
+        int reloads = await OnUi(async () =>
+        {
+            int busy = 0;
+            left[0].PropertyChanged += (_, e) => busy += e.PropertyName == nameof(NotificationsViewModel.IsBusy) ? 1 : 0;
+            await LocalNotificationCenter.Current.Show(new NotificationRequest { NotificationId = 99, Title = "Arrived" });
+            return busy;
+        });
+        Assert.Equal(0, reloads);
     }
 
     [Fact]
@@ -129,6 +167,7 @@ public class NotificationTests(AppFixture fixture)
         Assert.Equal(new[] { "Power Failure" }, (await Stored()).Select(n => n.MessageType));
 
         await new NotificationsGateway().AddNewNotification(new NotificationsModel { MessageType = "Added", ReceivedOn = DateTime.Now });
+        Assert.True(await new NotificationsGateway().MarkAsReadAllNotifications());
         await OnUi(() => { vm.IsRefresh = true; return Task.CompletedTask; });
         await Until(() => vm.NotificationList.Count == 2 && !vm.IsRefresh);
 

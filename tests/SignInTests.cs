@@ -81,6 +81,22 @@ public class SignInTests(AppFixture fixture)
     }
 
     [Fact]
+    public async Task WhileTheServerDoesNotAnswerThePageStaysResponsive()
+    {
+        var login = await LoginPage(freshDevice: true);
+        int skip = AndroidDevice.ScreenLog.Count;
+        await WithoutServer(() => OnUi(() =>
+        {
+            login.LoginID.Value = "admin";
+            login.Password.Value = "Admin#2026";
+            _ = login.LoginUserCommand.ExecuteAsync(null);
+            return Task.CompletedTask;
+        }).WaitAsync(TimeSpan.FromSeconds(5)), holdOpen: true);
+        await AndroidDevice.WaitForScreen(l => l.StartsWith("[alert] Login Error: "), skip);
+        await Until(() => !login.IsBusy);
+    }
+
+    [Fact]
     public async Task EmptyFieldsShowTheValidationErrorsAndSendNothing()
     {
         var login = await LoginPage(freshDevice: true);
@@ -115,9 +131,9 @@ public class SignInTests(AppFixture fixture)
         Assert.Null((await new UserProfileGateway().GetLogedInUser()).UserName);
         Assert.Equal("", login.Password.Value);
 
-        bool hidden = login.Ispassword;
+        Assert.True(login.Ispassword);
         await OnUi(() => { login.ShowPasswordTappedCommand.Execute(null); return Task.CompletedTask; });
-        Assert.Equal(!hidden, login.Ispassword);
+        Assert.False(login.Ispassword);
 
         skip = AndroidDevice.ScreenLog.Count;
         await OnUi(() => { login.SignUpTappedCommand.Execute(null); login.ForgotPasswordTappedCommand.Execute(null); return Task.CompletedTask; });

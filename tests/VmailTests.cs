@@ -49,5 +49,8 @@ public class VmailTests(AppFixture fixture)
         Assert.All(new[] { "Ocean Star", "bridge.oceanstar@vmail.example", "2048", "31-Dec-2026 00:00", "admin", "01-Jun-2025 10:00" }, t => Assert.Contains(t, Texts(detail)));
         var settings = vm.AssetInternetVmailAddressSettings;
         Assert.Equal((false, true, false, true), (settings.IsHtmlMessagesAllowed, settings.ShoreToVesselEnable.Value, settings.IsActive.Value, settings.IsOnDemo.Value));
+
+        await Back();
+        await Until(() => list.AssetInternetVmailAddressesList.Count == 2);
     }
 }

@@ -141,6 +141,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
+        public Android.Content.PM.ForegroundService ForegroundServiceType { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -176,8 +177,37 @@ namespace Android.App
 
         public virtual StartCommandResult OnStartCommand(Intent? intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
 
+        /// <summary>Shows the service's ongoing notification, on the screen log.</summary>
+        public void StartForeground(int id, Notification notification, Android.Content.PM.ForegroundService foregroundServiceType)
+            => Console.WriteLine($"[service] {GetType().Name} in the foreground: {notification.Title}");
+
         public virtual void OnDestroy()
         {
+        }
+    }
+
+    public class Notification : Java.Lang.Object
+    {
+        public string? Title { get; private set; }
+
+        public class Builder
+        {
+            readonly Notification notification = new();
+
+            public Builder(Context? context, string channelId)
+            {
+            }
+
+            public Builder SetContentTitle(string? title)
+            {
+                notification.Title = title;
+                return this;
+            }
+
+            /// <summary>Nothing is drawn on this device.</summary>
+            public Builder SetSmallIcon(int icon) => this;
+
+            public Notification Build() => notification;
         }
     }
 

@@ -44,6 +44,15 @@ namespace Android
             public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
         }
     }
+
+    /// <summary>The system's own resources.</summary>
+    public static class Resource
+    {
+        public static class Drawable
+        {
+            public const int StatNotifySync = 1;
+        }
+    }
 }
 
 namespace Android.Graphics
@@ -66,4 +75,7 @@ namespace Android.Content.PM
         SmallestScreenSize = 1 << 4,
         Density = 1 << 5,
     }
+
+    [Flags]
+    public enum ForegroundService { TypeDataSync = 1 << 0 }
 }

@@ -94,7 +94,7 @@ namespace GalvoZo.Data
 
         /// <summary>
         /// Updates the unread rows one at a time, so a failure partway leaves some marked and some
-        /// not.
+        /// not. True when there were unread rows and every update succeeded.
         /// </summary>
         public async Task<bool> MarkAsReadAllNotifications()
         {
@@ -108,10 +108,12 @@ namespace GalvoZo.Data
 
                 if (unReadNotifications != null)
                 {
+                    toReturn = unReadNotifications.Any();
                     foreach (var n in unReadNotifications)
                     {
                         n.IsRead = true;
-                        await db.UpdateItemAsync<NotificationsModel>(n);
+                        if (!await db.UpdateItemAsync<NotificationsModel>(n))
+                            toReturn = false;
                     }
                 }
             }

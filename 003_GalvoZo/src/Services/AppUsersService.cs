@@ -39,9 +39,9 @@ namespace GalvoZo.Services
 
                         }); 
 
-            // The post is waited on synchronously, so the calling thread blocks for up to the 30
-            // second timeout set above.
-            HttpResponseMessage httpResponseMessage = client.PostAsync(uriString, content).GetAwaiter().GetResult();
+            // The post is awaited, so the calling thread is not held for up to the 30 second timeout
+            // set above.
+            HttpResponseMessage httpResponseMessage = await client.PostAsync(uriString, content);
 
             if (httpResponseMessage.StatusCode == HttpStatusCode.OK)
             {

@@ -203,12 +203,11 @@ namespace GalvoZo.ViewModel
                             await Shell.Current.DisplayAlert("Error", "Please check your internet connection and try again.", "OK");
                     }
                 }
-                // Reached only on success; the catch path shows the exception message and does not
-                // reset IsBusy.
                 IsBusy = false;
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 await Shell.Current.DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight);
             }
 
@@ -227,8 +226,9 @@ namespace GalvoZo.ViewModel
         [RelayCommand]
         public async Task NotificationSetting()
         {
-            // Reads SelectedAsset.AssetGuid, so this needs the asset to have loaded first.
-            await Shell.Current.Navigation.PushAsync(new BridaliaNotificationView(new BridaliaNotificationViewModel(new AssetModel { AssetGuid = SelectedAsset.AssetGuid })));
+            // Reads SelectedAsset.AssetGuid, so the tap does nothing until the asset has loaded.
+            if (SelectedAsset != null)
+                await Shell.Current.Navigation.PushAsync(new BridaliaNotificationView(new BridaliaNotificationViewModel(new AssetModel { AssetGuid = SelectedAsset.AssetGuid })));
         }
     }
 }

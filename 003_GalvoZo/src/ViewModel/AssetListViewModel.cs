@@ -89,7 +89,7 @@ public partial class AssetListViewModel : BaseViewModel
             tempAssetList?.Clear();
 
             using var gw = new AssetService();
-            var assets = await gw.GetAssetsHavingAssociatedServiceAsync((int)_bridaliaAssetsListType).ConfigureAwait(false);
+            var assets = await gw.GetAssetsHavingAssociatedServiceAsync((int)_bridaliaAssetsListType);
 
             if (assets != null && assets.Count > 0)
             {
@@ -97,8 +97,8 @@ public partial class AssetListViewModel : BaseViewModel
                 // later search filters this same list instance until the next fetch replaces it.
                 tempAssetList = AssetList = assets;
 
-                // Reapplies the last search after a refresh; RefreshGetAssetsAsync clears only the
-                // search bar text, not SearchText, so the old filter still applies.
+                // Reapplies the search still in the search bar after a refresh; clearing the bar
+                // clears SearchText too.
                 if (this.SearchText != "")
                 {
                     GetAssetSearchResult(this.SearchText);
@@ -142,6 +142,8 @@ public partial class AssetListViewModel : BaseViewModel
                 // IDs that contain that whitespace.
                 search = search.Trim().ToLower(); this.SearchText = search;
             }
+            else
+                this.SearchText = string.Empty;
 
             // Filtering runs only when the source holds two or more assets; with one asset the
             // list is left as is whatever the search text.

@@ -64,8 +64,8 @@ namespace GalvoZo.ViewModel
 
 
         /// <summary>
-        /// Returns true only if the action button was tapped before Show finished; the flag is set
-        /// by the callback and read after the await.
+        /// Returns true only if the action button was tapped while the snackbar was shown; the flag
+        /// is set by the callback and read once its duration is over.
         /// </summary>
         public async Task<bool> snackBar(string message, string actionButtonText = "Click Here to Dismiss")
         {
@@ -90,6 +90,8 @@ namespace GalvoZo.ViewModel
 
             ISnackbar snackbar = CommunityToolkit.Maui.Alerts.Snackbar.Make(message, action, actionButtonText, duration, snackbarOptions);
             await snackbar.Show(cancellationTokenSource.Token);
+            // Show completes once the snackbar is displayed, before any tap.
+            await Task.Delay(duration);
             return isSnackBarTabbed;
         }
 

@@ -67,9 +67,8 @@ public partial class HomeViewModel : BaseViewModel
                 LoggedInUserFirstAndLastName = $"Hi, {App.LoggedInUser.FirstName} {App.LoggedInUser.LastName}";
                 LoggedInUserName = App.LoggedInUser.UserName;
                 LoggedUserRole = App.LoggedInUser.UserRole;
-                // Substring(0, 1) throws on an empty first or last name. That exception is caught
-                // below, so the asset counts and the menu are then skipped.
-                NameInitials = App.LoggedInUser.FirstName.Substring(0, 1) + App.LoggedInUser.LastName.Substring(0, 1);
+                // An empty first or last name gives no initial for it.
+                NameInitials = string.Concat(App.LoggedInUser.FirstName.Take(1)) + string.Concat(App.LoggedInUser.LastName.Take(1));
             }
             using (IinternetApiCallService apiGw = new InternetApiCallService())
             {
@@ -93,12 +92,13 @@ public partial class HomeViewModel : BaseViewModel
                 }
             }
             // This runs after the await, so the menu appears only after the asset request returns
-            // or fails. An exception thrown before this point skips the menu.
+            // or fails. An exception thrown before this point builds the menu in the catch.
             GetLoggedInUserControlList();
         }
         catch (Exception ex)
         {
             Console.WriteLine(ex.Message);
+            GetLoggedInUserControlList();
         }
         finally
         {
@@ -356,9 +356,7 @@ public partial class HomeViewModel : BaseViewModel
         catch (Exception ex)
         {
             UserControlsListViewStatus = $"Error While Loading User Contrls: {ex.Message}";
-            // Only the first argument is written as the format string. The message and "OK" are
-            // format arguments with no placeholders, so they do not appear in the output.
-            Console.WriteLine("HomeViewModel.Error", ex.Message ?? "", "OK");
+            Console.WriteLine("HomeViewModel.Error: {0}", ex.Message ?? "");
         }
         finally
         {

@@ -21,10 +21,21 @@ namespace GalvoZo.ViewModel
 
         public ObservableCollection<NotificationsModel> NotificationList { get; set; } = new ObservableCollection<NotificationsModel>();
 
+        /// <summary>
+        /// The view model that listens to the shared notification center.
+        /// </summary>
+        static NotificationsViewModel? listening;
+
         public NotificationsViewModel()
         {
-            // Every instance subscribes to the shared notification center, so each new view model
-            // adds another reload handler.
+            // The newest view model takes over the shared notification center from the last one,
+            // so earlier ones are released and do not reload or open pages.
+            if (listening != null)
+            {
+                LocalNotificationCenter.Current.NotificationReceived -= listening.onReceivedNewNotification;
+                LocalNotificationCenter.Current.NotificationActionTapped -= listening.Current_NotificationActionTapped;
+            }
+            listening = this;
             LocalNotificationCenter.Current.NotificationReceived += onReceivedNewNotification;
             LocalNotificationCenter.Current.NotificationActionTapped += Current_NotificationActionTapped;
             // Clears pending system notifications once this screen's view model exists.
@@ -127,7 +138,7 @@ namespace GalvoZo.ViewModel
             {
                 if (currentPage != "Notifications")
                 {
-                    // Pushes a fresh page with its own view model, which also subscribes to
+                    // Pushes a fresh page with its own view model, which takes over the
                     // notification events.
                     await Shell.Current.Navigation.PushAsync(new NotificationsView(new NotificationsViewModel()));
                 }

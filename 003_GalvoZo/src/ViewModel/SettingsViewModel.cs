@@ -43,7 +43,17 @@ namespace GalvoZo.ViewModel
             await showToast("Checking...", ToastDuration.Short);
             var currentVersion = Version;
 
-            string remoteVersion = await GetLatestVersionAvailableOnStores();
+            string remoteVersion;
+            try
+            {
+                remoteVersion = await GetLatestVersionAvailableOnStores();
+            }
+            catch (Exception ex)
+            {
+                // Offline or a failed store request ends the check with its reason.
+                await Shell.Current.DisplayAlert("Error", ex.Message, "OK");
+                return;
+            }
 
             // Stops silently if either version is missing, for example when the store page gave no
             // match.
@@ -57,14 +67,14 @@ namespace GalvoZo.ViewModel
                 var parts1 = a.Split('.');
                 var parts2 = b.Split('.');
 
-                // Only the common prefix length is compared, so "1.2" vs "1.2.1" counts as equal
-                // and no update is offered.
-                for (int i = 0; i < parts1.Length && i < parts2.Length; i++)
+                // A missing part counts as 0, so "1.2" vs "1.2.1" offers the update and "1.2" vs
+                // "1.2.0" does not.
+                for (int i = 0; i < parts1.Length || i < parts2.Length; i++)
                 {
                     // Convert.ToInt32 throws on a non-numeric part such as "1a"; nothing here
                     // catches it.
-                    var number1 = Convert.ToInt32(parts1[i]);
-                    var number2 = Convert.ToInt32(parts2[i]);
+                    var number1 = i < parts1.Length ? Convert.ToInt32(parts1[i]) : 0;
+                    var number2 = i < parts2.Length ? Convert.ToInt32(parts2[i]) : 0;
 
                     if (number1 < number2) return true;
                     if (number1 > number2) return false;

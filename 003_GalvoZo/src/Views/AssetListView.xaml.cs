@@ -29,13 +29,12 @@ public partial class AssetListView : ContentPage
     {
         try
         {
-            // The command runs on a thread-pool thread after a one-second delay, not on the UI
-            // thread; the catch only sees exceptions thrown while scheduling, never ones raised by
-            // the command itself.
+            // The command runs on the UI thread after a one-second delay; the catch only sees
+            // exceptions thrown while scheduling, never ones raised by the command itself.
             var r = Task.Delay(1000).ContinueWith(task =>
             {
                 OnLoadedCommand?.Execute(null);
-            }).ConfigureAwait(false);
+            }, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);
         }
         catch(Exception x)
         {

@@ -188,9 +188,11 @@ public partial class CustomerDetailView : ContentPage
         billingProfileGrid.RowSpacing = 10;
 
         var billingManagerCaption = new Label { Text = "Account Manager", Style = (Style)Resource("BridaliaContentLabel") };
+        billingManagerCaption.SetBinding(VisualElement.IsVisibleProperty, "ShowAccountManager");
         billingProfileGrid.Add(billingManagerCaption, 0, 1);
         var billingManagerValue = new Label { Style = (Style)Resource("BridaliaContentValue") };
         billingManagerValue.SetBinding(Label.TextProperty, "SelectedCustomer.AccountManager");
+        billingManagerValue.SetBinding(VisualElement.IsVisibleProperty, "ShowAccountManager");
         billingProfileGrid.Add(billingManagerValue, 1, 1);
 
         var billingLoginIdCaption = new Label { Text = "Login ID", Style = (Style)Resource("BridaliaContentLabel") };
@@ -218,11 +220,9 @@ public partial class CustomerDetailView : ContentPage
         billingProfileGrid.Add(companyNameValue, 1, 5);
 
         var addressLine1Caption = new Label { Text = "Address Line 1", Style = (Style)Resource("BridaliaContentLabel") };
-        addressLine1Caption.SetBinding(VisualElement.IsVisibleProperty, "ShowAccountManager");
         billingProfileGrid.Add(addressLine1Caption, 0, 6);
         var addressLine1Value = new Label { Style = (Style)Resource("BridaliaContentValue") };
         addressLine1Value.SetBinding(Label.TextProperty, "UserProfile.AddressLine1");
-        addressLine1Value.SetBinding(VisualElement.IsVisibleProperty, "ShowAccountManager");
         billingProfileGrid.Add(addressLine1Value, 1, 6);
 
         var addressLine2Caption = new Label { Text = "Address Line 2", Style = (Style)Resource("BridaliaContentLabel") };

@@ -9,16 +9,16 @@ public partial class LoginView : ContentPage
     LoginViewModel ViewModel { get; }
 
     /// <summary>
-    /// Starts with the password shown and the slashed-eye icon, so the reveal toggle begins from a
-    /// known state.
+    /// Starts with the password hidden and the eye icon, so the reveal toggle begins from a known
+    /// state.
     /// </summary>
     public LoginView(LoginViewModel vm)
     {
 
        InitializeComponent();
         BindingContext = ViewModel = vm;
-        ViewModel.Ispassword = false;
-        ViewModel.IspasswordIcon = "eye-slash";
+        ViewModel.Ispassword = true;
+        ViewModel.IspasswordIcon = "eye";
     }
 
     private async void EntryCompletedLoginID_Clicked(object sender, EventArgs e)

@@ -209,9 +209,8 @@ public partial class MapView : ContentPage
                             {
                                 AssetPositionMessageModel position = new AssetPositionMessageModel();
                                 position.MessageUTC = message.MessageUTC;
-                                // The "hh" specifier is 12-hour with no AM/PM marker, so 14:30 and
-                                // 02:30 produce the same text.
-                                position.StrMessageUTC = message.MessageUTC.ToString("dd-MMM-yy hh:mm");
+                                // The "HH" specifier is 24-hour, so 14:30 and 02:30 read apart.
+                                position.StrMessageUTC = message.MessageUTC.ToString("dd-MMM-yy HH:mm");
                                 position.AssetName = message.AssetName;
                                 position.Latitude = message.Latitude;
                                 position.Longitude = message.Longitude;
@@ -255,6 +254,7 @@ public partial class MapView : ContentPage
         }
         catch (Exception ex)
         {
+            IsBusy = false;
             await DisplayAlert("Error", $"{ex.Message}", "OK");
         }
     }
@@ -282,7 +282,7 @@ public partial class MapView : ContentPage
                             {
                                 AssetPositionMessageModel position = new AssetPositionMessageModel();
                                 position.MessageUTC = message.MessageUTC;
-                                position.StrMessageUTC = message.MessageUTC.ToString("dd-MMM-yy hh:mm");
+                                position.StrMessageUTC = message.MessageUTC.ToString("dd-MMM-yy HH:mm");
                                 position.AssetName = message.AssetName;
                                 position.Latitude = message.Latitude;
                                 position.Longitude = message.Longitude;
@@ -320,8 +320,10 @@ public partial class MapView : ContentPage
             }
             IsBusy = false;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            IsBusy = false;
+            await DisplayAlert("Error", $"{ex.Message}", "OK");
         }
     }
 
@@ -347,7 +349,7 @@ public partial class MapView : ContentPage
                         position.AssetName = asset.AssetName;
                         position.NetworkTypeDisplayName = asset.NetworkTypeDisplayName;
                         position.PositionMessageTypeName = asset.PositionMessageTypeName;
-                        position.StrMessageUTC = asset.MessageUTC.ToString("dd-MMM-yy hh:mm");
+                        position.StrMessageUTC = asset.MessageUTC.ToString("dd-MMM-yy HH:mm");
 
                         PositionsList.Add(position);
                     }
@@ -386,8 +388,8 @@ public partial class MapView : ContentPage
         {
             PositionsList.Clear();
             loadPositions(numberOfpositions);
-            IsBusy = false;
         }
+        IsBusy = false;
     }
 
     private void onChangedNumberOfPosition(object sender, EventArgs e)
@@ -426,7 +428,7 @@ public partial class MapView : ContentPage
         }
         catch (Exception ex)
         {
-            Console.WriteLine("Exception", $"{ex}");
+            Console.WriteLine($"Exception: {ex}");
         }
     }
 
@@ -573,9 +575,9 @@ public partial class MapView : ContentPage
                                 }
                             }
 
-                            if (searchedAssets == null)
+                            if (searchedAssets.Count == 0)
                             {
-                                assetList.Insert(0, new AssetBase { AssetName = "No record found " });
+                                searchedAssets.Add(new AssetBase { AssetName = "No record found " });
                             }
                         }
                     }

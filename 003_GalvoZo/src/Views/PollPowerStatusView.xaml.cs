@@ -58,22 +58,20 @@ public partial class PollPowerStatusView : ContentPage
                                         // 1500 seconds.
                                         while (timeSpanToCheckRequest <= 1500)
                                         {
-                                            // A null status neither breaks nor doubles the wait,
-                                            // so the loop asks again at once and keeps doing so
-                                            // for as long as null comes back.
+                                            // A null status waits and doubles the wait like any
+                                            // status other than RECEIVED.
                                             status = await pollCommandsService.GetForwardMessageStatus(_assetModel.AssetGuid, result.ForwardMessageID);
                                             if (status != null && status == "RECEIVED")
                                             {
                                                 pollPositionStatusLable.Text = "Poll Power has been sent Successfully!";
                                                 break;
                                             }
-                                            else if (status != null)
+                                            else
                                             {
-                                                // The label reports the wait that just finished, so
-                                                // it shows that interval and not the total time
-                                                // elapsed.
+                                                // The label reports the total time waited so far:
+                                                // 8, 24, 56 … seconds.
                                                 await Task.Delay(timeSpanToCheckRequest * 1000);
-                                                pollPositionStatusLable.Text = "Waiting for Poll Power tracker's response. Time Elapsed :" + timeSpanToCheckRequest + "Seconds";
+                                                pollPositionStatusLable.Text = "Waiting for Poll Power tracker's response. Time Elapsed :" + (2 * timeSpanToCheckRequest - 8) + "Seconds";
                                                 timeSpanToCheckRequest*= 2;
                                             }
                                         }
@@ -112,8 +110,7 @@ public partial class PollPowerStatusView : ContentPage
             }
             catch (Exception ex)
             {
-                // The spinner is only turned off on the normal path, so after an exception it
-                // stays visible.
+                IsProgressBarLoading = false;
                 pollPositionStatusLable.Text = "Error while poll power status: " + ex;
             }
         }

@@ -26,12 +26,12 @@ public partial class SsasView : ContentPage
     }
     async void onclickedResetSsas(object sender, EventArgs e)
     {
-        IsProgressBarLoading = true;
         bool answer = await Shell.Current.DisplayAlert("Confirm", $"Do you want to Reset SSAS?", "Yes", "No");
         if (answer == true)
         {
             try
             {
+                IsProgressBarLoading = true;
                 // With an empty asset Guid, nothing is sent and only the spinner is stopped.
                 if (_assetModel.AssetGuid != Guid.Empty)
                 {
@@ -60,7 +60,8 @@ public partial class SsasView : ContentPage
                                         var apiResult = string.Empty;
                                         while (TimeSpanToCheckRequest <= 1500)
                                         {
-                                            apiResult = await pollCommandsService.GetForwardMessageStatus(_assetModel.AssetGuid, result.ForwardMessageID);
+                                            // A null status counts as not yet received, so it waits too.
+                                            apiResult = await pollCommandsService.GetForwardMessageStatus(_assetModel.AssetGuid, result.ForwardMessageID) ?? string.Empty;
                                             if (apiResult != null)
                                             {
                                                 if (apiResult.ToString() == "RECEIVED")
@@ -109,6 +110,7 @@ public partial class SsasView : ContentPage
             }
             catch (Exception ex)
             {
+                IsProgressBarLoading = false;
 
                 // The full exception text, including the stack trace, is shown to the user.
                 showResultOfResetRequest.Text = "Error while Reset SSAS: " + ex.ToString();

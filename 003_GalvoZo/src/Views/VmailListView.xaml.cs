@@ -24,9 +24,18 @@ public partial class VmailListView : ContentPage
 	protected override void OnDisappearing()
 	{
 		base.OnDisappearing();
-		// Clearing on disappearing leaves the list empty, so each Loaded has to fill it again.
+		// Clearing on disappearing leaves the list empty, so it is filled again when the page
+		// appears.
 		_vm.AssetInternetVmailAddressesList.Clear();
 
+	}
+
+	protected override async void OnAppearing()
+	{
+		base.OnAppearing();
+		// Back on a page that stayed loaded, Loaded is not raised again.
+		if (IsLoaded)
+			await _vm.Initialized_VmailAddressesList();
 	}
 
     private void searchBar_TextChanged(object sender, TextChangedEventArgs e)

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.OS;
 using AndroidX.Core.Content;
 using LanteRen.BaseStandard.Interfaces.Mobile;
@@ -9,11 +10,13 @@ using GalvoZo.Models;
 using GalvoZo.Services;
 namespace GalvoZo.Platforms.Android;
 
-[Service]
+[Service(ForegroundServiceType = ForegroundService.TypeDataSync)]
 internal class BridaliaForgroundService : Service
 {
+    const int ForegroundNotificationId = 10000;
     private DateTime? apiCallTimer = DateTime.Now;
     readonly IBinder binder;
+    readonly CancellationTokenSource destroyed = new();
 
     public BridaliaForgroundService()
     {
@@ -27,12 +30,21 @@ internal class BridaliaForgroundService : Service
     [return: GeneratedEnum]
     public override StartCommandResult OnStartCommand(Intent? intent, [GeneratedEnum] StartCommandFlags flags, int startId)
     {
+        // Every start is a foreground start (from the activity or after boot), which the system
+        // ends unless the service calls StartForeground in time.
+        StartForeground(ForegroundNotificationId, new Notification.Builder(this, MainApplication.ChannelId)
+            .SetContentTitle(MainApplication.channelName)
+            .SetSmallIcon(global::Android.Resource.Drawable.StatNotifySync)
+            .Build(), ForegroundService.TypeDataSync);
+
         // Starts from the system, such as after boot, do nothing unless the manager flag was set
         // in this process.
         if (!AndroidServiceManager.IsRunning)
             return base.OnStartCommand(intent, flags, startId);
 
-        StartService(intent);
+        // The next start command is sent when the next poll is due, not at once, and not after the
+        // service is destroyed.
+        Task.Delay(TimeSpan.FromSeconds(60), destroyed.Token).ContinueWith(_ => StartService(intent), TaskContinuationOptions.OnlyOnRanToCompletion);
 
         //checked is api to get latest notification should be call
         if (apiCallTimer < DateTime.Now && !isBackWorkerWorkAsync)
@@ -42,8 +54,8 @@ internal class BridaliaForgroundService : Service
             // Limits server polling to once per 60 seconds however often start commands arrive.
             apiCallTimer = DateTime.Now.AddSeconds(60);
 
-            //async call
-            getLatestNotificaions();
+            //async call; a failure is written out instead of escaping to the process
+            getLatestNotificaions().ContinueWith(t => Console.WriteLine("BridaliaForgroundService.Error: " + t.Exception?.GetBaseException().Message), TaskContinuationOptions.OnlyOnFaulted);
 
             //release worker
             isBackWorkerWorkAsync = false;
@@ -54,12 +66,18 @@ internal class BridaliaForgroundService : Service
 
     }
 
+    public override void OnDestroy()
+    {
+        destroyed.Cancel();
+        base.OnDestroy();
+    }
+
     bool isBackWorkerWorkAsync = false;
     /// <summary>
-    /// An async void method, so its exceptions are not observed by OnStartCommand and the busy flag
-    /// is cleared before it finishes.
+    /// Not awaited by OnStartCommand, which writes out its failure; the busy flag is cleared before
+    /// it finishes.
     /// </summary>
-    private async void getLatestNotificaions()
+    private async Task getLatestNotificaions()
     {
         //get last event index
         using (IMobileBridaliaNotificationController gw = new MobileBridaliaNotificationService())

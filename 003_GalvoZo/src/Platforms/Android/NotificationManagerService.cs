@@ -12,11 +12,11 @@ public class NotificationManagerService : INotificationManagerService, IDisposab
 {
     bool channelInitialized = false;
     /// <summary>
-    /// Both counters live per instance, so a new instance restarts notification IDs at zero and can
-    /// replace earlier ones.
+    /// Both counters are kept in the preferences, so a new instance or a restarted app goes on from
+    /// the last one and does not replace earlier notifications or alarms.
     /// </summary>
-    int messageId = 0;
-    int pendingIntentId = 0;
+    int messageId = Preferences.Get(nameof(messageId), 0);
+    int pendingIntentId = Preferences.Get(nameof(pendingIntentId), 0);
 
     public event EventHandler NotificationReceived;
 
@@ -59,6 +59,7 @@ public class NotificationManagerService : INotificationManagerService, IDisposab
             var flags = Build.VERSION.SdkInt >= BuildVersionCodes.S ? PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable : PendingIntentFlags.CancelCurrent;
             // Each alarm gets a new request code so it does not cancel the previous pending alarm.
             PendingIntent pendingIntent = PendingIntent.GetBroadcast(Platform.AppContext, pendingIntentId++, intent, flags);
+            Preferences.Set(nameof(pendingIntentId), pendingIntentId);
 
             long triggerTime = GetNotifyTime(notifyTime.Value);
             AlarmManager alarmManager = Platform.AppContext.GetSystemService(Context.AlarmService) as AlarmManager;
@@ -99,6 +100,7 @@ public class NotificationManagerService : INotificationManagerService, IDisposab
                 }
             };
 
+            Preferences.Set(nameof(messageId), messageId);
             LocalNotificationCenter.Current.Show(request);
         }
         catch (Exception ex)

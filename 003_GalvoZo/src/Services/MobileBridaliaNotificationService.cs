@@ -68,9 +68,9 @@ public class MobileBridaliaNotificationService : IMobileBridaliaNotificationCont
                     }
 
                     //save index
-                    int lastIndex = mobileBridaliaNotifications.OrderByDescending(m => m.CreatedOn).First().MobileAppNotificationIndex;
-                    // The stored index comes from the newest item by CreatedOn, not the largest
-                    // index, so the next request starts after that item.
+                    int lastIndex = mobileBridaliaNotifications.Max(m => m.MobileAppNotificationIndex);
+                    // The stored index is the largest one received, so the next request starts
+                    // after every item already stored.
                     using (IUserProfileGateway userGw = new UserProfileGateway())
                     {
                         UserProfileModel? logedInUser = await userGw.GetLogedInUser();
@@ -78,9 +78,7 @@ public class MobileBridaliaNotificationService : IMobileBridaliaNotificationCont
                         if (logedInUser != null)
                         {
                             logedInUser.LastIndexOfNotificationReceived = lastIndex;
-                            // The update is not awaited, so a failure here is not caught below and
-                            // the next poll may still use the old index.
-                            _ = userGw.UpdateUserNameAndPassword(logedInUser);
+                            await userGw.UpdateUserNameAndPassword(logedInUser);
                         }
                     }
                 }

@@ -32,8 +32,8 @@ public class PollCommandsService
         PollForwardMessageActionResult result = new PollForwardMessageActionResult();
         try
         {
-            // A new HttpClient is created per call and never disposed.
-            HttpClient client = new HttpClient();
+            // A new HttpClient is created per call and disposed with its response at the end.
+            using HttpClient client = new HttpClient();
             // If no token is stored the header is sent with an empty Bearer value and the server
             // decides the outcome.
             string? token = App.LoggedInUser.JwtToken?.AccessToken;
@@ -41,7 +41,7 @@ public class PollCommandsService
             client.BaseAddress = new Uri(url);
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-            HttpResponseMessage apiResponse = await client.GetAsync(url);
+            using HttpResponseMessage apiResponse = await client.GetAsync(url);
             // A 400 reply still carries a result body, so it is parsed the same way as 200 to show
             // the server's message.
             if (apiResponse.StatusCode == HttpStatusCode.OK || apiResponse.StatusCode == HttpStatusCode.BadRequest)
@@ -85,13 +85,13 @@ public class PollCommandsService
             // network call.
             if (serviceProviders == 1) //cobham only
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 string? token = App.LoggedInUser.JwtToken?.AccessToken;
                 string url = $"{urlInitials}/Pollcurrentpowertestrequesttobackendservice/{assetGuid}";
                 client.BaseAddress = new Uri(url);
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                HttpResponseMessage apiResponse = await client.GetAsync(url);
+                using HttpResponseMessage apiResponse = await client.GetAsync(url);
                 if (apiResponse.StatusCode == HttpStatusCode.OK || apiResponse.StatusCode == HttpStatusCode.BadRequest)
                 {
                     string? response = await apiResponse.Content.ReadAsStringAsync();
@@ -99,6 +99,10 @@ public class PollCommandsService
                     {
                         result = JsonConvert.DeserializeObject<PollForwardMessageActionResult>(response);
                     }
+                }
+                else
+                {
+                    await Shell.Current.DisplayAlert("Poll Power Status", "Result not found!", "OK", FlowDirection.LeftToRight);
                 }
             }
             else
@@ -126,13 +130,13 @@ public class PollCommandsService
         ForwardMessageActionResult result = new ForwardMessageActionResult();
         try
         {
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             string? token = App.LoggedInUser.JwtToken?.AccessToken;
             string url = $"{urlInitials}/resetSecurityAlert/{assetGuid}";
             client.BaseAddress = new Uri(url);
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-            HttpResponseMessage apiResponse = await client.GetAsync(url);
+            using HttpResponseMessage apiResponse = await client.GetAsync(url);
             if (apiResponse.StatusCode == HttpStatusCode.OK || apiResponse.StatusCode == HttpStatusCode.BadRequest)
             {
                 string? response = await apiResponse.Content.ReadAsStringAsync();
@@ -186,13 +190,13 @@ public class PollCommandsService
             // server.
             if (assetGuid != Guid.Empty && forwardMessageID > 0)
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 string? token = App.LoggedInUser.JwtToken?.AccessToken;
                 string url = $"{urlInitials}/getForwardMessageStatus/{assetGuid}/{forwardMessageID}";
                 client.BaseAddress = new Uri(url);
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                HttpResponseMessage apiResponse = await client.GetAsync(url);
+                using HttpResponseMessage apiResponse = await client.GetAsync(url);
                 // Unlike the command calls, only 200 is accepted here; a 400 shows the not-found
                 // dialog.
                 if (apiResponse.StatusCode == HttpStatusCode.OK)

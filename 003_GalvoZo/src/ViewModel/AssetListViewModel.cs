@@ -93,9 +93,9 @@ public partial class AssetListViewModel : BaseViewModel
 
             if (assets != null && assets.Count > 0)
             {
-                // The service result becomes both the shown list and the unfiltered source, so a
-                // later search filters this same list instance until the next fetch replaces it.
-                tempAssetList = AssetList = assets;
+                // The shown list and the unfiltered source are separate lists, so clearing the
+                // shown one keeps the source for a later search.
+                tempAssetList = assets; AssetList = assets.ToList();
 
                 // Reapplies the search still in the search bar after a refresh; clearing the bar
                 // clears SearchText too.
@@ -145,9 +145,9 @@ public partial class AssetListViewModel : BaseViewModel
             else
                 this.SearchText = string.Empty;
 
-            // Filtering runs only when the source holds two or more assets; with one asset the
-            // list is left as is whatever the search text.
-            if (tempAssetList.Count > 1)
+            // Filtering runs whenever the source holds an asset; with none the list is left as
+            // is.
+            if (tempAssetList.Count > 0)
             {
                 AssetList = tempAssetList.
            Where(a => (a.AssetName != null && a.AssetName.ToLower().Contains(search))

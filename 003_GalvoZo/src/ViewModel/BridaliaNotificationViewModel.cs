@@ -129,6 +129,7 @@ namespace GalvoZo.ViewModel
                                 // recipient leaves the screen.
                                 NotificationSettingsModel.NotificationSettings = NotificationSettingsModel.NotificationSettings.ToList();
                                 OnPropertyChanged(nameof(NotificationSettingsModel));
+                                IsNotificationSettingsListEmpty = !NotificationSettingsModel.NotificationSettings.Any();
                             }
                         }
                         else

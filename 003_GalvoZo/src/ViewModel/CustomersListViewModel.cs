@@ -87,13 +87,12 @@ namespace GalvoZo.ViewModel
                 {
                     tempBillingUsers?.Clear();
                     BillingUsers?.Clear();
-                    var result = await _ws.GetBillableUsers((int)_userListType).ConfigureAwait(false);
+                    var result = await _ws.GetBillableUsers((int)_userListType);
                     if (result != null && result.Count > 0)
                     {
-                        // The service's result list becomes both the unfiltered copy and the
-                        // displayed list, so each later Clear on one also empties the other until
-                        // a search builds a new list.
-                        tempBillingUsers = BillingUsers = result;
+                        // The unfiltered copy and the displayed list are separate lists, so
+                        // clearing the shown one keeps the copy for a later search.
+                        tempBillingUsers = result; BillingUsers = result.ToList();
                         if (SearchText != "")
                         {
                             // A reload keeps the active search: the filter runs again over the new
@@ -119,7 +118,7 @@ namespace GalvoZo.ViewModel
             }
             catch (Exception ex)
             {
-                await Shell.Current.DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight).ConfigureAwait(false);
+                await Shell.Current.DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight);
             }
             finally
             {
@@ -136,8 +135,7 @@ namespace GalvoZo.ViewModel
                 {
                     IsBusy = true;
                 }
-                // The displayed list is only cleared; the unfiltered copy is not emptied here by
-                // name, though after a load without a search it is the same list.
+                // The displayed list is only cleared; the unfiltered copy is kept.
                 BillingUsers?.Clear();
                 OnPropertyChanged(nameof(BillingUsers));
                 
@@ -166,9 +164,9 @@ namespace GalvoZo.ViewModel
                     search = search.Trim().ToLower();
                     SearchText = search;
                 }
-                // Filtering runs only when the unfiltered copy holds two or more entries; with
-                // zero or one entry the displayed list is left as it is.
-                if (tempBillingUsers.Count > 1)
+                // Filtering runs whenever the unfiltered copy holds an entry; with none the
+                // displayed list is left as it is.
+                if (tempBillingUsers.Count > 0)
                 {
                     // A null or blank search term is passed to Contains as it is; a blank string
                     // matches every name, so clearing the search box shows every entry with a

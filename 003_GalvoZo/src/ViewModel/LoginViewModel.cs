@@ -94,6 +94,9 @@ public partial class LoginViewModel : BaseViewModel
 
     void addValidations()
     {
+        // Called again after each sign-in, so the rules are set afresh rather than added twice.
+        LoginID.Validations.Clear();
+        Password.Validations.Clear();
         //LoginID add validations
         LoginID.Validations.Add(new IsNotNullOrEmptyRule<string> { ValidationMessage = "Login ID is required" });
 
@@ -168,8 +171,6 @@ public partial class LoginViewModel : BaseViewModel
                                 Shell.Current.FlyoutHeader = new FlyoutHeaderControlView();
                             }
 
-                            // Calls addValidations again, so each successful sign-in adds another
-                            // pair of rules to the same fields.
                             addValidations();
                             string platfrom = $"{Manufacturer}, {Platform} ({OSVersion})";
                             string bridaliaAppVersion = AppName + " (" + Version + ")";
@@ -204,6 +205,10 @@ public partial class LoginViewModel : BaseViewModel
                                             await ugw.DeleteAllNotifications();
                                         }                                     
                                     }
+                                    // The stored values now match, so signing in again as the same
+                                    // user rewrites and deletes nothing.
+                                    storedcryptedUserName = LoginID.Value;
+                                    encryptedPassword = BridaliaCryptographer.Encrypt(Password.Value);
 
                                 }
                             }

@@ -156,9 +156,8 @@ namespace GalvoZo.ViewModel
                     search = search.Trim().ToLower();
                     SearchText = search;
 
-                    // Filtering only runs when more than one address is cached. With exactly one,
-                    // the displayed list is left unchanged.
-                    if (tempinternetVmailAddressesList.Count > 1)
+                    // Filtering runs whenever an address is cached.
+                    if (tempinternetVmailAddressesList.Count > 0)
                     {
                         AssetInternetVmailAddressesList.Clear();
 

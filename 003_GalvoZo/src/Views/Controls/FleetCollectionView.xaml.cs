@@ -34,9 +34,9 @@ public partial class FleetCollectionView : VerticalStackLayout
                 fleetSearchResults.ItemsSource = assetList;
             }           
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-          
+            await Shell.Current.DisplayAlert("Error", ex.Message, "OK");
         }
     }
     void OnTextChanged(object sender, TextChangedEventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using LanteRen.BaseStandard.DistanceCalculator;
 using LanteRen.BaseStandard.Exceptions;
 
@@ -199,16 +200,16 @@ namespace LanteRen.BaseStandard.Helper
 
             string[] split = input.Split(' ');
 
-            // Parsing uses the current culture, so the decimal separator accepted depends on the
+            // Parsing uses the invariant culture, so the decimal separator is a dot whatever the
             // thread's locale.
             if (split.Length > 0)
-                degrees = Convert.ToDouble(split[0]);
+                degrees = Convert.ToDouble(split[0], CultureInfo.InvariantCulture);
 
             if (split.Length > 1)
-                minutes = Convert.ToDouble(split[1]);
+                minutes = Convert.ToDouble(split[1], CultureInfo.InvariantCulture);
 
             if (split.Length > 2)
-                seconds = Convert.ToDouble(split[2]);
+                seconds = Convert.ToDouble(split[2], CultureInfo.InvariantCulture);
 
             // For example, "12 30 45 S" gives 12 + 0.5 + 0.0125, which is 12.5125, and the sign
             // then makes it -12.5125.
@@ -218,7 +219,9 @@ namespace LanteRen.BaseStandard.Helper
             if (seconds > 0)
                 seconds = seconds / 3600;
 
-            double result = degrees + minutes + seconds;
+            // A minus sign on the degrees applies to the minutes and seconds too: "-12 30 00" is
+            // -12.5.
+            double result = split[0].StartsWith("-") ? degrees - minutes - seconds : degrees + minutes + seconds;
 
             if (!string.IsNullOrEmpty(sign))
                 result *= -1;
@@ -298,9 +301,9 @@ namespace LanteRen.BaseStandard.Helper
 
             if (split.Length > 0)
             {
-                degrees = Convert.ToDouble(split[0]);
-                // Only the degrees part is checked, and the hemisphere letter has not been applied
-                // yet. So "90 30 00 N" passes the check and returns 90.5.
+                degrees = Convert.ToDouble(split[0], CultureInfo.InvariantCulture);
+                // The degrees part is checked here and the whole value below, so "90 30 00 N" is
+                // out of range too.
                 if (type == CoordinatePointType.Latitude)
                 {
                     if (degrees < -90 || degrees > 90)
@@ -320,10 +323,10 @@ namespace LanteRen.BaseStandard.Helper
                 
 
             if (split.Length > 1)
-                minutes = Convert.ToDouble(split[1]);
+                minutes = Convert.ToDouble(split[1], CultureInfo.InvariantCulture);
 
             if (split.Length > 2)
-                seconds = Convert.ToDouble(split[2]);
+                seconds = Convert.ToDouble(split[2], CultureInfo.InvariantCulture);
 
             if (minutes > 0)
                 minutes = minutes / 60;
@@ -331,7 +334,12 @@ namespace LanteRen.BaseStandard.Helper
             if (seconds > 0)
                 seconds = seconds / 3600;
 
-            double result = degrees + minutes + seconds;
+            double result = split[0].StartsWith("-") ? degrees - minutes - seconds : degrees + minutes + seconds;
+
+            if (type == CoordinatePointType.Latitude && Math.Abs(result) > 90)
+                throw new BridaliaException("Latitude value is out of range");
+            if (type == CoordinatePointType.Longitude && Math.Abs(result) > 180)
+                throw new BridaliaException("Longitide value is out of range");
 
             if (!string.IsNullOrEmpty(sign))
                 result *= -1;

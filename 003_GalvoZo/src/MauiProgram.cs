@@ -98,9 +98,7 @@ public static class MauiProgram
 		builder.Services.AddSingleton<ChangeBridaliaNotificationStatusViewModel>();
 
 		builder.Services.AddSingleton<MapViewBottomSheet>();
-		var _app = builder.Build();
-
-		return _app;
+		return builder.Build();
 	}
 
 

@@ -1,4 +1,4 @@
-using System.CodeDom.Compiler;
+using System.Diagnostics.CodeAnalysis;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
@@ -14,13 +14,12 @@ public partial class CustomerDetailView : ContentPage
     private ScrollView frameBillingProfile;
     private Grid billingProfileGrid;
 
-    [GeneratedCode("Microsoft.Maui.Controls.SourceGen", "1.0.0.0")]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(btnLoginDetail))]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(btnBillingProfile))]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(btnBillingSummary))]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(frameLoginDetail))]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(frameBillingProfile))]
-    [global::System.Diagnostics.CodeAnalysis.MemberNotNull(nameof(billingProfileGrid))]
+    [MemberNotNull(nameof(btnLoginDetail))]
+    [MemberNotNull(nameof(btnBillingProfile))]
+    [MemberNotNull(nameof(btnBillingSummary))]
+    [MemberNotNull(nameof(frameLoginDetail))]
+    [MemberNotNull(nameof(frameBillingProfile))]
+    [MemberNotNull(nameof(billingProfileGrid))]
     private void InitializeComponent()
     {
         static object Resource(string key) => Application.Current!.Resources[key];

@@ -1,20 +1,18 @@
-#pragma warning disable
-#nullable disable
 using System.Windows.Input;
 
 namespace GalvoZo.Views;
 
-public partial class CustomersListView : global::Microsoft.Maui.Controls.ContentPage
+public partial class CustomersListView : ContentPage
 {
 	/// <summary>
 	/// Bound in XAML to the view model's load command, which is run after the one-second delay on
 	/// Loaded.
 	/// </summary>
-	public static readonly global::Microsoft.Maui.Controls.BindableProperty OnLoadedCommandProperty = global::Microsoft.Maui.Controls.BindableProperty.Create("OnLoadedCommand", typeof(global::System.Windows.Input.ICommand), typeof(global::GalvoZo.Views.CustomersListView), (object)null, global::Microsoft.Maui.Controls.BindingMode.OneWay, (global::Microsoft.Maui.Controls.BindableProperty.ValidateValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangedDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangingDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CoerceValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CreateDefaultValueDelegate)null);
+	public static readonly BindableProperty OnLoadedCommandProperty = BindableProperty.Create(nameof(OnLoadedCommand), typeof(ICommand), typeof(CustomersListView), null, BindingMode.OneWay);
 
-	public static readonly global::Microsoft.Maui.Controls.BindableProperty OnUnloadCommandProperty = global::Microsoft.Maui.Controls.BindableProperty.Create("OnUnloadCommand", typeof(global::System.Windows.Input.ICommand), typeof(global::GalvoZo.Views.CustomersListView), (object)null, global::Microsoft.Maui.Controls.BindingMode.OneWay, (global::Microsoft.Maui.Controls.BindableProperty.ValidateValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangedDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangingDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CoerceValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CreateDefaultValueDelegate)null);
+	public static readonly BindableProperty OnUnloadCommandProperty = BindableProperty.Create(nameof(OnUnloadCommand), typeof(ICommand), typeof(CustomersListView), null, BindingMode.OneWay);
 
-	public static readonly global::Microsoft.Maui.Controls.BindableProperty OnSearchTextChangedCommandProperty = global::Microsoft.Maui.Controls.BindableProperty.Create("OnSearchTextChangedCommand", typeof(global::System.Windows.Input.ICommand), typeof(global::GalvoZo.Views.CustomersListView), (object)null, global::Microsoft.Maui.Controls.BindingMode.OneWay, (global::Microsoft.Maui.Controls.BindableProperty.ValidateValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangedDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.BindingPropertyChangingDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CoerceValueDelegate)null, (global::Microsoft.Maui.Controls.BindableProperty.CreateDefaultValueDelegate)null);
+	public static readonly BindableProperty OnSearchTextChangedCommandProperty = BindableProperty.Create(nameof(OnSearchTextChangedCommand), typeof(ICommand), typeof(CustomersListView), null, BindingMode.OneWay);
     GalvoZo.ViewModel.CustomersListViewModel _vm;
 
     public CustomersListView(GalvoZo.ViewModel.CustomersListViewModel vm)
@@ -49,17 +47,17 @@ public partial class CustomersListView : global::Microsoft.Maui.Controls.Content
             // Since many things needs to be loaded when user is transitioning over and from the MainPage.
             // these things can create laggy experience on the interface. therefore we have to launch the loading of employees
             // on delay
-            Task.Delay(1000).ContinueWith(new Action<Task>(task =>
+            Task.Delay(1000).ContinueWith(task =>
             {
                 // This runs on a thread-pool thread, not the UI thread, so the command must not
                 // touch UI elements directly. It reads the bindable property on that thread, and
                 // does nothing if no command is bound.
                 OnLoadedCommand?.Execute(null);
-            })).ConfigureAwait(false);
+            }).ConfigureAwait(false);
         }
         catch (Exception ex)
         {
-            (Shell.Current).DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight);
+            Shell.Current.DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight);
         }
     }
 

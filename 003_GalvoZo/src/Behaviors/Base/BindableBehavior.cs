@@ -7,7 +7,7 @@ namespace GalvoZo.Behaviors.Base;
 /// Keeps the behavior's BindingContext equal to the attached object's, so bindings declared on the
 /// behavior resolve against the same data.
 /// </summary>
-public class BindableBehavior<T> : Behavior<T> where T : global::Microsoft.Maui.Controls.BindableObject
+public class BindableBehavior<T> : Behavior<T> where T : BindableObject
 {
     public T AssociatedObject
     {

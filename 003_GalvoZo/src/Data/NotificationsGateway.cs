@@ -84,9 +84,9 @@ namespace GalvoZo.Data
             List<NotificationsModel> toReturn = new List<NotificationsModel>();
             using (var db = new DatabaseContext())
             {
-                System.Linq.Expressions.Expression<Func<NotificationsModel, bool>> myExpression = a => a.IsRead == false;
+                System.Linq.Expressions.Expression<Func<NotificationsModel, bool>> isUnread = a => a.IsRead == false;
 
-                toReturn = await db.GetFileteredAsync<NotificationsModel>(myExpression);
+                toReturn = await db.GetFileteredAsync<NotificationsModel>(isUnread);
             }
 
             return toReturn;
@@ -102,9 +102,9 @@ namespace GalvoZo.Data
 
             using (var db = new DatabaseContext())
             {
-                System.Linq.Expressions.Expression<Func<NotificationsModel, bool>> myExpression = a => a.IsRead == false;
+                System.Linq.Expressions.Expression<Func<NotificationsModel, bool>> isUnread = a => a.IsRead == false;
 
-                var unReadNotifications = await db.GetFileteredAsync<NotificationsModel>(myExpression);
+                var unReadNotifications = await db.GetFileteredAsync<NotificationsModel>(isUnread);
 
                 if (unReadNotifications != null)
                 {

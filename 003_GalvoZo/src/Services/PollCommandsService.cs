@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using LanteRen.BaseStandard.Entities;
+using LanteRen.BaseStandard.Enums;
 using System.Net.Http.Headers;
 using System.Net;
 using System.Reflection;
@@ -146,7 +147,7 @@ public class PollCommandsService
                     {
                         // Providers 2 and 6 (Inmarsat, Thuraya) reply with a full result object; all
                         // others reply with a bare JSON string that only fills OperationResult.
-                        if (serviceProviders == 2 || serviceProviders == 6) //Inmarsat, Thuraya
+                        if (serviceProviders == (short)SbdTrackingServiceProviders.Inmarsat || serviceProviders == (short)SbdTrackingServiceProviders.Thuraya)
                         {
                             result = JsonConvert.DeserializeObject<ForwardMessageActionResult>(response);
                         }

@@ -97,7 +97,7 @@ namespace GalvoZo.ViewModel
                         Classification = SelectedAsset.Classification == null ? "Undefined" : SelectedAsset.Classification;
                         HomePort = SelectedAsset.HomePort == null ? "N.A" : SelectedAsset.HomePort;
                         Accomodation = SelectedAsset.Accomodation == null ? "N.A" : SelectedAsset.Accomodation;
-                        AssetCategory = SelectedAsset.AssetCategory == 1 ? "Sea Asset" : "Land Asset";
+                        AssetCategory = SelectedAsset.AssetCategory == (int)BridaliaAssetCategories.SeaAsset ? "Sea Asset" : "Land Asset";
                         var terminalResult = await Service.GetAssetTerminalByAssetGuidAsync(assetGuid);
                         if (terminalResult != null)
                         {

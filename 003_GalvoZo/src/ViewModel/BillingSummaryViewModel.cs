@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using LanteRen.BaseStandard.Entity;
 using LanteRen.BaseStandard.Entities;
+using LanteRen.BaseStandard.Enums;
 using LanteRen.BaseStandard.Interfaces.Mobile;
 using GalvoZo.Services;
 
@@ -79,7 +80,7 @@ namespace GalvoZo.ViewModel
 
                         // Index 1 is the only value that shows the usage label; any other value
                         // shows units sold.
-                        if (cBalance.BillingUserProfile.BridaliaBillingAccountTypeIndex == 1) //fleet account role
+                        if (cBalance.BillingUserProfile.BridaliaBillingAccountTypeIndex == (int)BridaliaBillingUserAccountType.FleetAccount)
                         {
                             IsFleetAccount = true;
                             UnitsSoldOrUsageLableTitle = "Usage till Date";

@@ -49,7 +49,7 @@ public partial class PollCurrentPositionView : ContentPage
                         // When no terminal is found, the status label is not updated.
                         if (terminalDetails != null)
                         {
-                            if (terminalDetails.BridaliaActivationCode == 1)
+                            if (terminalDetails.BridaliaActivationCode == (int)BridaliaActivationStatus.Active)
                             {
                                 PollCommandsService pollCommandsService = new PollCommandsService();
                                 var result = await pollCommandsService.PollTerminalCurrentPostion(_assetModel.AssetGuid, terminalDetails.TerminalServiceProvider);

@@ -1,5 +1,6 @@
 using LanteRen.BaseStandard.Entities;
 using LanteRen.BaseStandard.Entity;
+using LanteRen.BaseStandard.Enums;
 using LanteRen.BaseStandard.Interfaces.Mobile;
 using GalvoZo.Models;
 using PollForwardMessageActionResult = LanteRen.BaseStandard.Entities.PollForwardMessageActionResult;
@@ -40,7 +41,7 @@ public partial class PollPowerStatusView : ContentPage
                         AssetTerminal terminalDetails = await assetGw.GetAssetTerminalByAssetGuidAsync(_assetModel.AssetGuid);
                         if(terminalDetails!= null)
                         {
-                            if (terminalDetails.BridaliaActivationCode==1)
+                            if (terminalDetails.BridaliaActivationCode==(int)BridaliaActivationStatus.Active)
                             {
                                 // Only provider 1 can be polled, and the same value is passed on
                                 // to the poll request.

@@ -42,7 +42,7 @@ public partial class SsasView : ContentPage
                         {
                             // The terminal counts as active only when the activation code is
                             // exactly 1. Any other value blocks the reset.
-                            if (terminalDetails.BridaliaActivationCode == 1)
+                            if (terminalDetails.BridaliaActivationCode == (int)BridaliaActivationStatus.Active)
                             {
                                 var pollCommandsService = new PollCommandsService();
                                 var result = await pollCommandsService.ResetTerminalSsas(_assetModel.AssetGuid, terminalDetails.TerminalServiceProvider);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using LanteRen.BaseStandard.Enums;
 
 namespace LanteRen.BaseStandard.Entities
 {
@@ -34,9 +35,9 @@ namespace LanteRen.BaseStandard.Entities
         public DateTime ModifiedOn { get; set; }
         public bool IsActive { get; set; }
         /// <summary>
-        /// Address text for the sending method. Methods 1 and 3 build "+" followed by the country
+        /// Address text for the sending method. SMS and WhatsApp build "+" followed by the country
         /// code and number, so code 44 and number 7700 give "+447700". With both empty the result
-        /// is just "+". Method 2 returns the email address, which may be null. Any other method
+        /// is just "+". EMAIL returns the email address, which may be null. Any other method
         /// gives an empty string.
         /// </summary>
         public string DestinationAddressToShow 
@@ -45,17 +46,11 @@ namespace LanteRen.BaseStandard.Entities
             {
                 switch (NotificationSendingMethodIndex)
                 {
-                    case 1:
-                        var countryCode = !string.IsNullOrEmpty(CountryCode) ? CountryCode : string.Empty;
-                        var mobileNumber = !string.IsNullOrEmpty(MobileNumber) ? MobileNumber : string.Empty;
-                        var formattedNumber = "+" + countryCode + mobileNumber;
-                        return formattedNumber;
-                    case 3:
-                        var countryCode1 = !string.IsNullOrEmpty(CountryCode) ? CountryCode : string.Empty;
-                        var mobileNumber1 = !string.IsNullOrEmpty(MobileNumber) ? MobileNumber : string.Empty;
-                        var formattedNumber1 = "+" + countryCode1 + mobileNumber1;
-                        return formattedNumber1;
-                    case 2:
+                    case (short)NotificationSendingMethods.SMS:
+                        return "+" + CountryCode + MobileNumber;
+                    case (short)NotificationSendingMethods.WhatsApp:
+                        return "+" + CountryCode + MobileNumber;
+                    case (short)NotificationSendingMethods.EMAIL:
                         return EmailAddress;
                     default:
                         return "";

@@ -67,16 +67,13 @@ namespace LanteRen.BaseStandard.Helper
             if (doubleMinutes >= 60) { doubleMinutes = 0; doubleDegrees++; }
 
             // make it pretty
-            char padChar;
-            char.TryParse("0", out padChar);
-
-            string intDegrees = doubleDegrees.ToString();
-            string strMinutes = doubleMinutes.ToString().PadLeft(2, padChar);
-            string strSeconds = doubleSeconds.ToString().PadLeft(2, padChar);
+            string strDegrees = doubleDegrees.ToString();
+            string strMinutes = doubleMinutes.ToString().PadLeft(2, '0');
+            string strSeconds = doubleSeconds.ToString().PadLeft(2, '0');
 
             // Degrees are not padded, while minutes and seconds are padded to two digits. The
             // string always ends in a space, followed by the hemisphere letter if there is one.
-            string result = intDegrees + "° " + strMinutes + "' " + strSeconds + "\" ";
+            string result = strDegrees + "° " + strMinutes + "' " + strSeconds + "\" ";
 
             // A type other than Longitude or Latitude gets no hemisphere letter, so the sign of a
             // negative value is lost.
@@ -112,15 +109,12 @@ namespace LanteRen.BaseStandard.Helper
             if (doubleMinutes >= 60) { doubleMinutes = 0; doubleDegrees++; }
 
             // make it pretty
-            char padChar;
-            char.TryParse("0", out padChar);
-
             // The "00" format already guarantees at least two digits, so a degree value of 5
             // prints as "05" and 123 prints as "123".
-            string intDegrees = doubleDegrees.ToString("00");
-            string strMinutes = doubleMinutes.ToString("00.0000").PadLeft(2, padChar);
+            string strDegrees = doubleDegrees.ToString("00");
+            string strMinutes = doubleMinutes.ToString("00.0000").PadLeft(2, '0');
 
-            string result = $"{intDegrees} {strMinutes}";
+            string result = $"{strDegrees} {strMinutes}";
 
             switch (type)
             {

@@ -47,7 +47,7 @@ namespace LanteRen.LoggerStandard
             // The buffer is copied and cleared before writing, matching the batched writer's flow.
             linesToWrite.AddRange(bufferOfLines);
             bufferOfLines.Clear();
-            foreach (var entry in linesToWrite.ToArray())
+            foreach (var entry in linesToWrite)
             {
                 if (!string.IsNullOrEmpty(entry.FileNameToWrite) && !string.IsNullOrEmpty(entry.DataToWrite))
                 {

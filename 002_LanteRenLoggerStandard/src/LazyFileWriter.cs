@@ -62,7 +62,7 @@ namespace LanteRen.LoggerStandard
             linesToWrite.AddRange(bufferOfLines);
             bufferOfLines.Clear();
             bufferLock.ReleaseMutex();
-            foreach (var entry in linesToWrite.ToArray())
+            foreach (var entry in linesToWrite)
             {
                 // Entries with an empty path or empty text are dropped silently.
                 if (!string.IsNullOrEmpty(entry.FileNameToWrite) && !string.IsNullOrEmpty(entry.DataToWrite))

@@ -1,5 +1,6 @@
 using System;
-using System.IO;namespace LanteRen.LoggerStandard
+using System.IO;
+namespace LanteRen.LoggerStandard
 {
     /// <summary>
     /// Logger that writes immediately through the synchronous FileWriter instead of the timer.

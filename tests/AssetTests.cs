@@ -23,7 +23,7 @@ public class AssetTests(AppFixture fixture)
     public async Task AssetsAreListedSearchedAndOpenTheirAssetAndTerminalTabs()
     {
         var (_, home, _) = await fixture.Home("customer", "Customer#2026");
-        var list = (AssetListViewModel)home.LoggedInUserControlsList.SelectMany(g => g).Single(c => c.ControlName == "Assets").ControlRouteUrl.BindingContext;
+        var list = (AssetListViewModel)home.LoggedInUserControlsList.SelectMany(g => g).Single(c => c.ControlName == "Assets").ControlPage.BindingContext;
         var offUiThread = new List<string>();
         list.PropertyChanged += (_, e) => { if (!AndroidDevice.IsUiThread) offUiThread.Add(e.PropertyName); };
         var page = (AssetListView)await OpenEntry(home, "Assets");

@@ -55,7 +55,7 @@ public class HomeTests(AppFixture fixture)
             Assert.Equal(entry.ViewName, await PageShown());
             if (entry.ControlName == "Billing Summary")
             {
-                var summary = (BillingSummaryViewModel)entry.ControlRouteUrl.BindingContext;
+                var summary = (BillingSummaryViewModel)entry.ControlPage.BindingContext;
                 Assert.Equal($"Billing Summary ({DateTime.UtcNow:MMM} {DateTime.UtcNow.Year})", summary.Title);
                 Assert.Equal((800m, 200m, 150m, 850m), (summary.BillingDetail.LastMonthBalance, summary.BillingDetail.TotalCreditPurchasedOrEarned, summary.BillingDetail.UsageTillDate, summary.BillingDetail.CurrentBalance));
             }

@@ -11,7 +11,7 @@ public class BoolInverseConverter : IValueConverter
         {
             if (value != null)
             {
-                if (value is bool support && support == false)
+                if (value is bool boolValue && boolValue == false)
                 {
                     return true;
                 }
@@ -32,7 +32,7 @@ public class BoolInverseConverter : IValueConverter
     /// </summary>
     public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
     {
-        if (value != null && value is bool support && support)
+        if (value != null && value is bool boolValue && boolValue)
         {
             return false;
         }

@@ -71,9 +71,9 @@ public class UserManagerService : IUserController, IDisposable
                 customer = await gw.GetDataFromInternetApiAsync<CustomerDetail>(url);
             }
         }
-        catch (Exception value)
+        catch (Exception ex)
         {
-            await Shell.Current.DisplayAlert("Error", value.Message, "OK", FlowDirection.LeftToRight);
+            await Shell.Current.DisplayAlert("Error", ex.Message, "OK", FlowDirection.LeftToRight);
         }
         return customer;
     }

@@ -114,8 +114,8 @@ namespace GalvoZo.ViewModel
                                 {
                                     // Whole positions only: 90 minutes gives 16 per day, and
                                     // intervals above 24 hours give 0.
-                                    var numberOfDayPerMinute = 24 * 60 / SelectedAssetTerminal.PositionReportIntervalInMinutes;
-                                    PositionIntervalDetail = $"Time: {SelectedAssetTerminal.PositionReportIntervalInMinutes} Min(s); ({hours}h-{minutes:00}m); {numberOfDayPerMinute} Positions per day " +
+                                    var positionsPerDay = 24 * 60 / SelectedAssetTerminal.PositionReportIntervalInMinutes;
+                                    PositionIntervalDetail = $"Time: {SelectedAssetTerminal.PositionReportIntervalInMinutes} Min(s); ({hours}h-{minutes:00}m); {positionsPerDay} Positions per day " +
                                                              $"Distance: {SelectedAssetTerminal.AprDistance} NM " +
                                                                     $"Set by {SelectedAssetTerminal.PositionIntervalModifiedBy} " +
                                                                     $"On {SelectedAssetTerminal.PositionIntervalModifiedOnFormated}";

@@ -25,7 +25,7 @@ public sealed class BridaliaLoggedInUserControl
 
     public string? ControlName { get; set; }
     public string? ControlIcon { get; set; }
-    public Page? ControlRouteUrl { get; set; }
+    public Page? ControlPage { get; set; }
     public string? ViewName { get; set; }
-    public BottomSheet? ControlBottomSheetUrl { get; set; }
+    public BottomSheet? ControlBottomSheet { get; set; }
 }

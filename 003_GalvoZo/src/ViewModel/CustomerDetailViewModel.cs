@@ -47,16 +47,16 @@ namespace GalvoZo.ViewModel
 
         private Guid thisCustomerUserGuid;
         #endregion
-        public CustomerDetailViewModel(Guid loggedInUserGuid)
+        public CustomerDetailViewModel(Guid customerGuid)
         {
             // Both loads are async void and start without being awaited, so the constructor
             // returns before either finishes. Their property updates land later, in whichever
             // order the calls complete.
-            GetCustomerLoginDetail(loggedInUserGuid);
-            GetBillingProfileDetail(loggedInUserGuid);
+            GetCustomerLoginDetail(customerGuid);
+            GetBillingProfileDetail(customerGuid);
             // Set after the loads start; the summary command reads only this field, so it works
             // even when the profile load fails.
-            thisCustomerUserGuid = loggedInUserGuid;
+            thisCustomerUserGuid = customerGuid;
         }
 
         private async void GetCustomerLoginDetail(Guid customerGuid)

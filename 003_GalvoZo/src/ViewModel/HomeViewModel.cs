@@ -135,14 +135,14 @@ public partial class HomeViewModel : BaseViewModel
                                             ControlName = "My Account",
                                             ControlIcon = "User",
                                             ViewName = "AccountDetailsView",
-                                            ControlRouteUrl =  new AccountDetailsView(new AccountDetailsViewModel())
+                                            ControlPage =  new AccountDetailsView(new AccountDetailsViewModel())
                                         },
                                          new BridaliaLoggedInUserControl
                                         {
                                             ControlName = "Customers",
                                             ControlIcon = "Users",
                                             ViewName = "CustomersListView",
-                                            ControlRouteUrl =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.CustomersOrAccountManagerTeam))
+                                            ControlPage =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.CustomersOrAccountManagerTeam))
                                         },
                         }
                     ));
@@ -158,21 +158,21 @@ public partial class HomeViewModel : BaseViewModel
                                             ControlName = "My Account",
                                             ControlIcon = "User",
                                             ViewName = "AccountDetailsView",
-                                            ControlRouteUrl =  new AccountDetailsView(new AccountDetailsViewModel())
+                                            ControlPage =  new AccountDetailsView(new AccountDetailsViewModel())
                                         },
                                          new BridaliaLoggedInUserControl
                                         {
                                             ControlName = "Resellers",
                                             ControlIcon = "Users",
                                             ViewName = "CustomersListView",
-                                            ControlRouteUrl =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.ResellerOrOperatorTeam))
+                                            ControlPage =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.ResellerOrOperatorTeam))
                                         },
                                          new BridaliaLoggedInUserControl
                                         {
                                             ControlName = "Customers",
                                             ControlIcon = "Users",
                                             ViewName = "CustomersListView",
-                                            ControlRouteUrl =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.CustomersOrAccountManagerTeam))
+                                            ControlPage =  new CustomersListView(new CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.CustomersOrAccountManagerTeam))
                                         },
                     }
                      ));
@@ -188,7 +188,7 @@ public partial class HomeViewModel : BaseViewModel
                                             ControlName = "My Account",
                                             ControlIcon = "User",
                                             ViewName = "AccountDetailsView",
-                                            ControlRouteUrl =  new AccountDetailsView(new AccountDetailsViewModel())
+                                            ControlPage =  new AccountDetailsView(new AccountDetailsViewModel())
                                         },
                     }
                         ));
@@ -206,7 +206,7 @@ public partial class HomeViewModel : BaseViewModel
                                         ControlName = "Sell Units",
                                         ControlIcon = "Dollar-Sign",
                                         ViewName = "CustomersListView",
-                                        ControlRouteUrl = new CustomersListView(new CustomersListViewModel (BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.AssetOwnerAndPoolManager)),
+                                        ControlPage = new CustomersListView(new CustomersListViewModel (BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.AssetOwnerAndPoolManager)),
                                     },
                     }
                      ));
@@ -222,14 +222,14 @@ public partial class HomeViewModel : BaseViewModel
                                         ControlName = "Sell Units",
                                         ControlIcon = "Dollar-Sign",
                                         ViewName = "CustomersListView",
-                                        ControlRouteUrl = new CustomersListView(new CustomersListViewModel (BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.AssetOwnerAndPoolManager)),
+                                        ControlPage = new CustomersListView(new CustomersListViewModel (BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.AssetOwnerAndPoolManager)),
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Billing Summary",
                                         ControlIcon = "Receipt",
                                         ViewName = "BillingSummaryView",
-                                        ControlRouteUrl = new BillingSummaryView(new BillingSummaryViewModel())
+                                        ControlPage = new BillingSummaryView(new BillingSummaryViewModel())
                                     }
                     }
                      ));
@@ -245,7 +245,7 @@ public partial class HomeViewModel : BaseViewModel
                                         ControlName = "Billing Summary",
                                         ControlIcon = "Receipt",
                                         ViewName = "BillingSummaryView",
-                                        ControlRouteUrl = new BillingSummaryView(new BillingSummaryViewModel())
+                                        ControlPage = new BillingSummaryView(new BillingSummaryViewModel())
                                     }
                     }
                      ));
@@ -260,49 +260,49 @@ public partial class HomeViewModel : BaseViewModel
                                         ControlName = "Assets",
                                         ControlIcon = "Ship",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl = new AssetListView(new AssetListViewModel(new Page {Title ="AssetDetailView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage = new AssetListView(new AssetListViewModel(new Page {Title ="AssetDetailView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Notification",
                                         ControlIcon = "Envelope",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl = new AssetListView(new AssetListViewModel(new Page {Title = "BridaliaNotificationView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage = new AssetListView(new AssetListViewModel(new Page {Title = "BridaliaNotificationView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName =  "APR Interval",
                                         ControlIcon = "Route",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl = new AssetListView(new AssetListViewModel(new Page {Title ="AprIntervalSettingsView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage = new AssetListView(new AssetListViewModel(new Page {Title ="AprIntervalSettingsView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "SSAS",
                                         ControlIcon = "Triangle-exclamation",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl = new AssetListView(new AssetListViewModel(new Page {Title = "SsasView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage = new AssetListView(new AssetListViewModel(new Page {Title = "SsasView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Poll Position",
                                         ControlIcon = "Map-location",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl = new AssetListView(new AssetListViewModel(new Page {Title = "PollCurrentPositionView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage = new AssetListView(new AssetListViewModel(new Page {Title = "PollCurrentPositionView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Poll Power",
                                         ControlIcon = "plug-circle-exclamation",
                                         ViewName = "AssetListView",
-                                        ControlRouteUrl =  new AssetListView(new AssetListViewModel(new Page {Title = "PollPowerStatusView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
+                                        ControlPage =  new AssetListView(new AssetListViewModel(new Page {Title = "PollPowerStatusView"}, BridaliaAssetsListTypeAssociatedWithServiceMobApp.AllAssetListAssociatedWithUser))
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Map",
                                         ControlIcon = "Map",
                                         ViewName = "MapView",
-                                        ControlRouteUrl = new MapView(new AssetBase())
+                                        ControlPage = new MapView(new AssetBase())
                                     },
                }
                 ));
@@ -314,28 +314,28 @@ public partial class HomeViewModel : BaseViewModel
                                         ControlName =  "Sat V-Mail",
                                         ControlIcon = "At",
                                         ViewName = "VmailListView",
-                                        ControlRouteUrl = new VmailListView(new VmailListViewModel())
+                                        ControlPage = new VmailListView(new VmailListViewModel())
                                     },
                           new BridaliaLoggedInUserControl
                                     {
                                         ControlName =  "IDP V-Mail",
                                         ControlIcon = "Envelope-open-text",
                                         ViewName = "IdpVmailView",
-                                        ControlRouteUrl = new IdpVmailView(new IdpVmailViewModel())
+                                        ControlPage = new IdpVmailView(new IdpVmailViewModel())
                                     },
                                     new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "AIS",
                                         ControlIcon = "Tower-Cell",
                                         ViewName = "AisView",
-                                        ControlRouteUrl = new AisView()
+                                        ControlPage = new AisView()
                                     },
                                      new BridaliaLoggedInUserControl
                                     {
                                         ControlName = "Nautical Chart",
                                         ControlIcon = "Earth-asia",
                                         ViewName = "NauticalChartView",
-                                        ControlRouteUrl = new NauticalChartView()
+                                        ControlPage = new NauticalChartView()
                                     },
                     }
      ));
@@ -372,17 +372,17 @@ public partial class HomeViewModel : BaseViewModel
         // If navigation throws, IsBusy stays true, because there is no try/finally around these
         // awaits.
         IsBusy = true;
-        // ControlRouteUrl takes precedence. A bottom sheet is shown only when no page is set, and
+        // ControlPage takes precedence. A bottom sheet is shown only when no page is set, and
         // an alert is shown when neither is set.
-        if (control.ControlRouteUrl != null)
+        if (control.ControlPage != null)
         {
             // Pushing the same page instance again after it was popped reuses the instance built
             // when the menu was created.
-            await Shell.Current.Navigation.PushAsync(control.ControlRouteUrl);
+            await Shell.Current.Navigation.PushAsync(control.ControlPage);
         }
-        else if (control.ControlBottomSheetUrl != null)
+        else if (control.ControlBottomSheet != null)
         {
-            await control.ControlBottomSheetUrl.ShowAsync(true);
+            await control.ControlBottomSheet.ShowAsync(true);
         }
         else
         {

@@ -39,7 +39,7 @@ public partial class LoginViewModel : BaseViewModel
 
     bool isPasswordRemembered = false;
     string encryptedPassword = string.Empty;
-    string storedcryptedUserName = string.Empty;
+    string storedUserName = string.Empty;
 
     [ObservableProperty]
     private ValidatableObject<string> password = new ValidatableObject<string>();
@@ -80,7 +80,7 @@ public partial class LoginViewModel : BaseViewModel
                     // The field holds plain text while the stored copy stays encrypted for
                     // comparison.
                     Password.Value = BridaliaCryptographer.Decrypt(checkCredentals.Password);
-                    storedcryptedUserName = checkCredentals.UserName;
+                    storedUserName = checkCredentals.UserName;
                     encryptedPassword = checkCredentals.Password;
                     isPasswordRemembered = true;
                 }
@@ -185,29 +185,29 @@ public partial class LoginViewModel : BaseViewModel
                                 // fall through to the update check.
                                 if (!isPasswordRemembered)
                                 {
-                                    int result = await userGw.AddUserProfileSettings(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value) });
+                                    await userGw.AddUserProfileSettings(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value) });
                                     isPasswordRemembered = true;
                                 }
 
                                 // After a first insert the stored fields are still empty, so this
                                 // also runs an update straight after the insert.
-                                if (LoginID.Value != storedcryptedUserName || BridaliaCryptographer.Encrypt(Password.Value) != encryptedPassword)
+                                if (LoginID.Value != storedUserName || BridaliaCryptographer.Encrypt(Password.Value) != encryptedPassword)
                                 {
                                     // A new password for the same user keeps the notification cursor.
-                                    int lastIndexOfNotificationReceived = LoginID.Value == storedcryptedUserName ? (await userGw.GetLogedInUser()).LastIndexOfNotificationReceived : 0;
-                                    bool result = await userGw.UpdateUserNameAndPassword(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value), LastIndexOfNotificationReceived = lastIndexOfNotificationReceived });
+                                    int lastIndexOfNotificationReceived = LoginID.Value == storedUserName ? (await userGw.GetLogedInUser()).LastIndexOfNotificationReceived : 0;
+                                    await userGw.UpdateUserNameAndPassword(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = BridaliaCryptographer.Encrypt(Password.Value), LastIndexOfNotificationReceived = lastIndexOfNotificationReceived });
                                     // A different user name means notifications on the device
                                     // belong to someone else, so they are all deleted.
-                                    if (LoginID.Value != storedcryptedUserName) 
+                                    if (LoginID.Value != storedUserName) 
                                     {
-                                        using (INotificationsGateway ugw = new NotificationsGateway())
+                                        using (INotificationsGateway notificationsGw = new NotificationsGateway())
                                         {
-                                            await ugw.DeleteAllNotifications();
+                                            await notificationsGw.DeleteAllNotifications();
                                         }                                     
                                     }
                                     // The stored values now match, so signing in again as the same
                                     // user rewrites and deletes nothing.
-                                    storedcryptedUserName = LoginID.Value;
+                                    storedUserName = LoginID.Value;
                                     encryptedPassword = BridaliaCryptographer.Encrypt(Password.Value);
 
                                 }
@@ -288,7 +288,7 @@ public partial class LoginViewModel : BaseViewModel
             {
                 // The fields were just emptied, so the gateway receives an empty name and
                 // password.
-                bool result = await userGw.ClearUserCredentials(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = Password.Value.Trim() });
+                await userGw.ClearUserCredentials(new UserProfileModel { UserName = LoginID.Value.Trim(), Password = Password.Value.Trim() });
             }
         }
     }

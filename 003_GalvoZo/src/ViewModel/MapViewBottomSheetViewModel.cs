@@ -14,7 +14,7 @@ namespace GalvoZo.ViewModel;
 public class MapViewBottomSheetViewModel : BaseViewModel
 {
     public ObservableCollection<AssetPositionMessageModel> BottomViewPositonList { get; set; } = new ObservableCollection<AssetPositionMessageModel>();
-    public bool _isTerminalActive { get; set; }
+    public bool IsTerminalActive { get; set; }
 
     public MapViewBottomSheetViewModel(ObservableCollection<AssetPositionMessageModel> positions, bool isTerminalActive)
     {
@@ -23,7 +23,7 @@ public class MapViewBottomSheetViewModel : BaseViewModel
             // Keeps the caller's collection instead of copying it, so later changes by the caller
             // show up in the sheet.
             BottomViewPositonList = positions;
-            _isTerminalActive = isTerminalActive;
+            IsTerminalActive = isTerminalActive;
         }
         catch (Exception ex)
         {

@@ -41,7 +41,7 @@ public partial class MapViewBottomSheet : The49.Maui.BottomSheet.BottomSheet
     {
         // Every terminal action first checks that the selected terminal is active, and if it is
         // not, only a warning is shown and no event is raised.
-        if (!_vm._isTerminalActive)
+        if (!_vm.IsTerminalActive)
         {
             await Shell.Current.DisplayAlert("Warning", "Selected Terminal is not Activated.", "OK");
             return;
@@ -60,7 +60,7 @@ public partial class MapViewBottomSheet : The49.Maui.BottomSheet.BottomSheet
 
     private async void PollPowerView_Tapped(object sender, TappedEventArgs e)
     {
-        if (!_vm._isTerminalActive)
+        if (!_vm.IsTerminalActive)
         {
             await Shell.Current.DisplayAlert("Warning", "Selected Terminal is not Activated.", "OK");
             return;
@@ -77,7 +77,7 @@ public partial class MapViewBottomSheet : The49.Maui.BottomSheet.BottomSheet
 
     private async void PollPositionView_Tapped(object sender, TappedEventArgs e)
     {
-        if (!_vm._isTerminalActive)
+        if (!_vm.IsTerminalActive)
         {
             await Shell.Current.DisplayAlert("Warning", "Selected Terminal is not Activated.", "OK");
             return;

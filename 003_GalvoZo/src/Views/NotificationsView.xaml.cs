@@ -29,11 +29,11 @@ public partial class NotificationsView : ContentPage
         using (INotificationsGateway? gw = new NotificationsGateway())
         {
 
-            List<NotificationsModel>? getlatestNotificationsList = await gw.GetUnReadNotification();
+            List<NotificationsModel>? unreadNotifications = await gw.GetUnReadNotification();
 
             // A null or empty unread list skips the mark-all call, so opening the page with
             // nothing unread makes no extra request.
-            if (getlatestNotificationsList != null && getlatestNotificationsList.Any())
+            if (unreadNotifications != null && unreadNotifications.Any())
             {
                 await gw.MarkAsReadAllNotifications();
             }
@@ -56,8 +56,7 @@ public partial class NotificationsView : ContentPage
         // In single mode a tap opens the asset's details; entries without an AssetGuid do nothing.
         if (notificationsCollectionView.SelectionMode == SelectionMode.Single)
         {
-            object? item = notificationsCollectionView.SelectedItem;
-            NotificationsModel? curItem = item as NotificationsModel;
+            NotificationsModel? curItem = notificationsCollectionView.SelectedItem as NotificationsModel;
             if (curItem != null)
             {
                 if (curItem != null && curItem.AssetGuid != null)

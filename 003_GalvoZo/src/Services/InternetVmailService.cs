@@ -16,7 +16,6 @@ namespace GalvoZo.Services
         public async Task<List<BridaliaInternetVmailAddress>> GetInternetVmailAddressesList()
         {
             List<BridaliaInternetVmailAddress> internetVmailAddresses = new List<BridaliaInternetVmailAddress>();
-            var client = new HttpClient();
             try
             {
                 var url = urlInitials + "/getAllInternetVmailAddresses/";

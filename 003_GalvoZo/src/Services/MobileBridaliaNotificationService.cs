@@ -39,7 +39,7 @@ public class MobileBridaliaNotificationService : IMobileBridaliaNotificationCont
                         // and one failure aborts the loop with earlier rows already stored.
                         using (INotificationsGateway gw = new NotificationsGateway())
                         {
-                            int count = await gw.AddNewNotification(new NotificationsModel
+                            await gw.AddNewNotification(new NotificationsModel
                             {
                                 AssetGuid = message.AssetGuid ?? Guid.Empty,
                                 BillingProfileIndex = message.BillingProfileIndex ?? 0,

@@ -254,7 +254,7 @@ public partial class AddNewBridaliaNotificationViewModel : BaseViewModel
     {
         try
         {
-            System.Net.Mail.MailAddress m = new System.Net.Mail.MailAddress(emailaddress);
+            new System.Net.Mail.MailAddress(emailaddress);
 
             return true;
         }

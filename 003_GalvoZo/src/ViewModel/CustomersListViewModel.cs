@@ -33,8 +33,6 @@ namespace GalvoZo.ViewModel
 
         public CustomersListViewModel(BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp userListType)
         {
-            var x = Shell.Current.CurrentState;
-            var y = Shell.Current.CurrentState;
 
             _userListType = userListType;
             if (_userListType == BridaliaUsersListTypeAssociatedLoggedInWithRoleMobApp.VasManagerToReseller)

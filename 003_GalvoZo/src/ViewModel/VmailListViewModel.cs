@@ -91,8 +91,7 @@ namespace GalvoZo.ViewModel
                     // alphabetical order. Groups appear in the order their asset is first met in
                     // that sorted list.
                     var vmailGroups = assetInternetVmailAddresses.OrderBy(v => v.InternetEmailAddress)
-                        .GroupBy(v => v.AssetName)
-                       .Select(v => v);
+                        .GroupBy(v => v.AssetName);
 
                     AssetInternetVmailAddressesList.Clear();
 
@@ -168,8 +167,7 @@ namespace GalvoZo.ViewModel
                         ResultCount = assetInternetVmailAddresses.Count();
 
                         var vmailGroups = assetInternetVmailAddresses.OrderBy(v => v.InternetEmailAddress)
-                            .GroupBy(v => v.AssetName)
-                                .Select(v => v);
+                            .GroupBy(v => v.AssetName);
 
                         foreach (var g in vmailGroups)
                         {
@@ -202,8 +200,7 @@ namespace GalvoZo.ViewModel
                             ResultCount = tempinternetVmailAddressesList.Count();
 
                             var vmailGroups = tempinternetVmailAddressesList.OrderBy(v => v.InternetEmailAddress)
-                                .GroupBy(v => v.AssetName)
-                                    .Select(v => v);
+                                .GroupBy(v => v.AssetName);
 
                             if (vmailGroups != null)
                             {

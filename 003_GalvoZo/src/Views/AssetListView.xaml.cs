@@ -31,7 +31,7 @@ public partial class AssetListView : ContentPage
         {
             // The command runs on the UI thread after a one-second delay; the catch only sees
             // exceptions thrown while scheduling, never ones raised by the command itself.
-            var r = Task.Delay(1000).ContinueWith(task =>
+            Task.Delay(1000).ContinueWith(task =>
             {
                 OnLoadedCommand?.Execute(null);
             }, TaskScheduler.FromCurrentSynchronizationContext()).ConfigureAwait(false);

@@ -52,7 +52,7 @@ public class MainActivity : MauiAppCompatActivity
             Intent intent = new Intent(this, typeof(BridaliaForgroundService));
             if (intent != null)
             {
-                intent.PutExtra("inputExtra", "BRIDALIA Notification Service");
+                intent.PutExtra("inputExtra", BridaliaAppContants.ForgroundServiceDisplayName);
                 StartForegroundService(intent);
             }
         }

@@ -21,7 +21,7 @@ public partial class AssetListViewModel : BaseViewModel
     /// <summary>
     /// Sent to the service as an int to choose which asset set is loaded.
     /// </summary>
-    BridaliaAssetsListTypeAssociatedWithServiceMobApp _bridaliaAssetsListType = (BridaliaAssetsListTypeAssociatedWithServiceMobApp)1;
+    BridaliaAssetsListTypeAssociatedWithServiceMobApp _bridaliaAssetsListType = BridaliaAssetsListTypeAssociatedWithServiceMobApp.EnabledTrackingService;
     [ObservableProperty]
     List<AssetBase> assetList = new List<AssetBase>();
 

@@ -13,7 +13,7 @@ public partial class SettingsView : ContentPage
         BindingContext = _vm = vm;
         // Stored as a string; when the key is absent the default is empty, so the picker keeps its
         // XAML default and stays unselected.
-        var value = Preferences.Get("AutoDeleteDays", string.Empty);
+        var value = Preferences.Get(BridaliaAppContants.AutoDeleteDays, string.Empty);
         if (value != "")
         {
             var daysValue = 10;
@@ -26,11 +26,11 @@ public partial class SettingsView : ContentPage
 
     private void updateNumberOfDaysToDeleteNotifications(object sender, EventArgs e)
     {
-        Preferences.Remove("AutoDeleteDays");
-        Preferences.Remove("LastNotificationsDeletedOn");
-        Preferences.Set("AutoDeleteDays", $"{selectedNumberOfDays}");
+        Preferences.Remove(BridaliaAppContants.AutoDeleteDays);
+        Preferences.Remove(BridaliaAppContants.LastNotificationsDeletedOn);
+        Preferences.Set(BridaliaAppContants.AutoDeleteDays, $"{selectedNumberOfDays}");
         // Stores the date the next deletion is due, e.g. now plus 3 days.
-        Preferences.Set("LastNotificationsDeletedOn", $"{DateTime.Now.AddDays(selectedNumberOfDays)}");
+        Preferences.Set(BridaliaAppContants.LastNotificationsDeletedOn, $"{DateTime.Now.AddDays(selectedNumberOfDays)}");
     }
 
     private void onChangedNotificationsIndex(object sender, EventArgs e)

@@ -102,24 +102,24 @@ internal class BridaliaForgroundService : Service
         }
 
         //remove notification earlied saved
-        string autoDelDays = Preferences.Get("AutoDeleteDays", string.Empty);
+        string autoDelDays = Preferences.Get(BridaliaAppContants.AutoDeleteDays, string.Empty);
         // Ten days is kept if the preference is empty; a non-numeric value makes TryParse set
         // zero, deleting everything received up to now.
         int parseAutoDeleteNotificationDays = 10; //default
         if (autoDelDays != string.Empty)
             int.TryParse(autoDelDays, out parseAutoDeleteNotificationDays);
-        DateTime DeleteNotificationsAfterDays = DateTime.Now.AddDays(-parseAutoDeleteNotificationDays);
+        DateTime deleteReceivedUpTo = DateTime.Now.AddDays(-parseAutoDeleteNotificationDays);
         using (INotificationsGateway gw = new NotificationsGateway())
         {
-            var getlatestNotificationsList = await gw.GetAllNotifications();
+            var allNotifications = await gw.GetAllNotifications();
 
-            if (getlatestNotificationsList != null && getlatestNotificationsList.Any())
+            if (allNotifications != null && allNotifications.Any())
             {
-                foreach (var n in getlatestNotificationsList)
+                foreach (var n in allNotifications)
                 {
                     // For example with 10 days, a notification received 11 days ago is deleted and
                     // one from 9 days ago is kept.
-                    if (n.ReceivedOn <= DeleteNotificationsAfterDays)
+                    if (n.ReceivedOn <= deleteReceivedUpTo)
                     {
                         await gw.DeleteNotification(n);
                     }

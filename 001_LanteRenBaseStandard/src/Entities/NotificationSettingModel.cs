@@ -47,7 +47,6 @@ namespace LanteRen.BaseStandard.Entities
                 switch (NotificationSendingMethodIndex)
                 {
                     case (short)NotificationSendingMethods.SMS:
-                        return "+" + CountryCode + MobileNumber;
                     case (short)NotificationSendingMethods.WhatsApp:
                         return "+" + CountryCode + MobileNumber;
                     case (short)NotificationSendingMethods.EMAIL:
